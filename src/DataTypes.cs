@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene-wide registry of departments, staff and tasks, reached through the static _dataTypes.
+/// </summary>
+public class DataTypes : MonoBehaviour {
+	//All Departments
+	public Department[] depts;
+	//All Staff to be used
+	public Staff[] staff;
+	//All Tasks in the scene
+	[Space(10)]
+	public Transform AllTasks;
+	public GameObject[] TheTasks;
+	//Reference
+	public static DataTypes _dataTypes;
+
+	private Department thisDept;
+	private Staff thisStaff;
+	private Task thisTask;
+
+	void Awake()
+	{
+		_dataTypes = this;
+	}
+
+	#region Getters
+	public Department GetDepartment(int id)
+	{
+		// An id of 0 means no department and returns null.
+		if (id != 0) {
+			for (int i = 0; i < depts.Length; i++) {
+				if (depts [i].DeptID == id) {
+					thisDept = depts[i];
+					break;
+				}
+			}
+			// When nothing matches, this returns the department found by the previous call, not
+			// null.
+			return thisDept;
+		} else {
+			thisDept = null;
+			return thisDept;
+		}
+	}
+
+	public Staff GetStaff(int id)
+	{
+		for (int i = 0; i < staff.Length; i++) {
+			if (staff [i].StaffID == id) {
+				thisStaff = staff[i];
+				break;
+			}
+		}
+		// When nothing matches, this returns the previous result, which is null only if no earlier
+		// lookup succeeded.
+		return thisStaff;
+	}
+
+	public Task GetTask(int id)
+	{
+		foreach (Transform _task in AllTasks) {
+			Task _t = _task.GetComponent<Task>();
+			if (_t.taskID == id) {
+				thisTask = _t;
+				break;  
+			}
+		}
+		// A missing id also returns the previous task.
+		return thisTask;
+	}
+	#endregion
+}

@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+	/// <summary>
+	/// A completed purchase, identified by its product ID.
+	/// </summary>
+	public interface IInAppPurchaseResult
+	{
+		string ProductId {
+			get;
+		}
+		void FinishPurchase ();
+	}
+}
