@@ -12,6 +12,12 @@ public class Store : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		// A watched rewarded video is reported here.
+		ConsoliAds.RewardedVideoCompleted += RewardStatus;
+	}
+
+	void OnDestroy () {
+		ConsoliAds.RewardedVideoCompleted -= RewardStatus;
 	}
 	/// <summary>
 	/// The selected tab's highlight child is turned on; after the first selection that tab's button

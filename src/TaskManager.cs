@@ -582,11 +582,12 @@ public class TaskManager : MonoBehaviour
     public void RushTask()
     {
         SoundController._SC.OkTap();
-        // Nothing happens if hearts are below RushCost. A rush sets the department's GeneralTime
-        // to 0 and moves the task straight to status 2.
+        // Nothing happens if hearts are below RushCost. A rush takes the hearts, ends the
+        // department's task timer and moves the task straight to status 2.
         if (TopBar._topBar.Hearts >= SelectedTask.RushCost)
         {
-            SelectedTask.RequiredDept.GeneralTime = 0;
+            TopBar._topBar.DecreaseHearts(SelectedTask.RushCost);
+            SelectedTask.RequiredDept.TaskTimer = 0;
             SelectedTask.ChangeStatus(2);
             SetTaskButton();
             rushTaskPopup.SetActive(false);

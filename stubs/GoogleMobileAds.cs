@@ -1,0 +1,15 @@
+// Stand-in for the GoogleMobileAds SDK types that src/GoogleMobileAds names and does not define: empty.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+	public class AdRequest { }
+
+	public class AdSize { }
+
+	public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+
+	public class AdFailedToLoadEventArgs : EventArgs { }
+
+	public class CustomNativeEventArgs : EventArgs { }
+}

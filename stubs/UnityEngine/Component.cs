@@ -1,0 +1,47 @@
+// Stand-in for the Unity engine's Component and Behaviour.
+using System;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject m_GameObject;
+
+		public GameObject gameObject => m_GameObject;
+		public Transform transform => m_GameObject.m_Transform;
+		public override string name { get => m_GameObject.name; set => m_GameObject.name = value; }
+		public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
+		public bool CompareTag(string tag) => m_GameObject.CompareTag(tag);
+
+		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
+		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
+		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
+		public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
+		public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool m_Enabled = true;
+
+		/// <summary>For a script on an active object, turning it on runs OnEnable and off runs OnDisable.</summary>
+		public bool enabled
+		{
+			get => m_Enabled;
+			set
+			{
+				if (m_Enabled == value) return;
+				m_Enabled = value;
+				if (this is MonoBehaviour mb && !destroyed && !Engine.building && m_GameObject.activeInHierarchy)
+				{
+					if (value) Engine.Wake(mb);
+					else Engine.DisableBehaviour(mb);
+				}
+			}
+		}
+
+		public bool isActiveAndEnabled => m_Enabled && !destroyed && m_GameObject.activeInHierarchy;
+	}
+}
