@@ -168,7 +168,7 @@ public static partial class OperateNowScene
 		GameObject templates = Kit.Obj("Tasks", prefabs);
 		data.TheTasks = new GameObject[]
 		{
-			Template(templates, 1, "Build the Operating Theatre", "Build a theatre for surgeries.", "Construct Department", 4, 150, 60f, 200, 60, 0, ""),
+			Template(templates, 1, "Build the Operating Theatre", "Build a theatre for surgeries.", "Construct Department", 4, 150, 60f, 200, 45, 0, ""),
 			Template(templates, 2, "Stitch a Cut", "A nurse and a doctor treat a patient in the Emergency.", "Self Surgery", 2, 0, 60f, 150, 30, 8, "", "Nurse", "Doctor"),
 			Template(templates, 3, "Staff the Theatre", "Put staff in the Operating Theatre.", "Assign Staff", 4, 0, 0f, 50, 20, 0, ""),
 			Template(templates, 4, "Skin Surgery", "Treat a patient's skin yourself.", "Surgery", 0, 50, 0f, 300, 50, 0, "SkinSurgery"),

@@ -3,7 +3,12 @@ using UnityEngine;
 /// <summary>
 /// The surgery scenes, named by the Surgery tasks that load them. "SkinSurgery": scalpel, laser (stage 1
 /// to 2), applicator, blood, needle. "BoneSurgery": scalpel, forceps for the broken bones, the new bones
-/// and the steel rod (stage 1 to 2), forceps for the plate, needle. The tools stand at the left edge.
+/// and the steel rod (stage 1 to 2), forceps for the plate, needle. Main paths: Tools/Scalpel (the
+/// ToolsManager is on Tools, the tools stand at the left edge), Surgery (ChangeScene, SurgeryEnd),
+/// ProgressBar/Fill, CrossAndTick/Tick|Cross, Stage0/Wound, Stage1/Boils/Boil0,
+/// Stage2/ApplicatorMasking/Pieces/Piece0, Stage2/Blood/BloodMasking/Pieces/Spot0, Stage2/Stitches/Top1,
+/// Stage1/ForcepObjs/BrokenBone0|Bone0|SteelRod, Stage1/NewBoneColliders/Bone0|SteelRodCollider,
+/// Stage2/PlateObjs/Plate, BottomTray/tray.
 /// </summary>
 public static class SurgeryScenes
 {
@@ -118,12 +123,12 @@ public static class SurgeryScenes
 		stages[2].SetActive(false);
 	}
 
-	/// <summary>The camera, the manager with ChangeScene and SurgeryEnd, the bar, tick and cross, and three stages.</summary>
+	/// <summary>The camera, the tools' manager, ChangeScene and SurgeryEnd, the bar, tick and cross, and three stages.</summary>
 	static GameObject[] Common(out ToolsManager manager)
 	{
 		StartScenes.Camera();
+		manager = Kit.Add<ToolsManager>(Kit.Obj("Tools"));
 		GameObject surgery = Kit.Obj("Surgery");
-		manager = Kit.Add<ToolsManager>(surgery);
 		ChangeScene change = Kit.Add<ChangeScene>(surgery);
 		Kit.Add<SurgeryEnd>(surgery);
 
@@ -140,7 +145,6 @@ public static class SurgeryScenes
 		crossTick.tick.SetActive(false);
 		crossTick.cross.SetActive(false);
 
-		Kit.Obj("Tools");
 		change.stages = new GameObject[] { Kit.Obj("Stage0"), Kit.Obj("Stage1"), Kit.Obj("Stage2") };
 		return change.stages;
 	}
@@ -148,7 +152,7 @@ public static class SurgeryScenes
 	/// <summary>A tool at the left edge: a sprite with a box, child 0 its pressed sprite, pressed as its event trigger would.</summary>
 	static GameObject Tool(string name, ToolsManager manager, float y)
 	{
-		GameObject tool = Kit.Sprite(name, EngineHost.Find("Tools"), -7.6f, y, 1.2f, 1.2f).gameObject;
+		GameObject tool = Kit.Sprite(name, manager.gameObject, -7.6f, y, 1.2f, 1.2f).gameObject;
 		tool.tag = "Untagged";
 		Kit.Sprite("Pressed", tool).gameObject.SetActive(false);
 		Kit.Add<HostToolPress>(tool).manager = manager;

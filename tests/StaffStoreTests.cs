@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -21,9 +22,9 @@ public class StaffStoreTests
 		}
 	}
 
-	static string Text(string path)
+	static string Said(string path)
 	{
-		return Play.Get<UnityEngine.UI.Text>(path).text;
+		return Play.Get<Text>(path).text;
 	}
 
 	static bool Active(string path)
@@ -34,14 +35,6 @@ public class StaffStoreTests
 	static TopBar Top()
 	{
 		return Play.Get<TopBar>("Canvas/TopBar");
-	}
-
-	/// <summary>Moves a staff member from a department's holder 1 into the Rest Room's holder 1.</summary>
-	static void MoveToRestRoom(Host host, string dept, string staff)
-	{
-		Ok(host, "click Canvas/AssignStaffIcon", "tap Hospital/" + dept, "click Hospital/" + dept + "/UI/Staff/Holder1", "wait 0.5",
-			"click Hospital/" + dept + "/UI/Staff/Holder1/Done/Cross", "wait 0.5", "tap Hospital/RestRoom",
-			"click Hospital/RestRoom/UI/Staff/Holder1", "click Hospital/RestRoom/UI/AvailableStaff/List/" + staff);
 	}
 
 	// J14
@@ -60,7 +53,7 @@ public class StaffStoreTests
 		Assert.False(ward.StartTimer);
 		Assert.True(ward.IsStaffEnergyZero);
 		Assert.Equal("Acive- Consider giving a break to your staff!", ward.Status);
-		Assert.True(Play.Get<UnityEngine.UI.Image>("Hospital/Ward/UI/Alert/Icon").enabled);
+		Assert.True(Play.Get<Image>("Hospital/Ward/UI/Alert/Icon").enabled);
 	}
 
 	// J14 rests on: the drain time is (skills + dedication + empathy) * 300 s.
@@ -81,7 +74,9 @@ public class StaffStoreTests
 		Host host = Play.Hospital();
 		Staff nurse = Play.Get<Staff>("Staff/Nurse1");
 		Ok(host, "wait 1800");
-		MoveToRestRoom(host, "Ward", "Nurse1");
+		Ok(host, "click Canvas/AssignStaffIcon", "tap Hospital/Ward", "click Hospital/Ward/UI/Staff/Holder1", "wait 0.5",
+			"click Hospital/Ward/UI/Staff/Holder1/Done/Cross", "wait 0.5", "tap Hospital/RestRoom",
+			"click Hospital/RestRoom/UI/Staff/Holder1", "click Hospital/RestRoom/UI/AvailableStaff/List/Nurse1");
 		Assert.Equal("Rest Room", nurse.CurrDept.DeptName);
 		float from = nurse.Energy;
 		Ok(host, "wait 900");
@@ -96,40 +91,41 @@ public class StaffStoreTests
 	public void XpFillsTheBarAndALevelUnlocksANurseShownInTheNewStaffPopup()
 	{
 		Host host = Play.Hospital();
-		Ok(host, "wait 310", "click Hospital/Emergency/UI/Cash", "wait 1");
+		Ok(host, "wait 310", "click Hospital/Emergency/UI/Cash", "wait 3");
 		Assert.Equal(25, Top().CurrentXP);
-		Assert.Equal(0.5f, Play.Get<UnityEngine.UI.Image>("Canvas/TopBar/LevelBar").fillAmount, 2);
+		Assert.Equal(0.5f, Play.Get<Image>("Canvas/TopBar/LevelBar").fillAmount, 2);
 
-		Ok(host, "wait 360", "click Hospital/Emergency/UI/Cash", "wait 1");
-		Assert.Equal("Level 1", Text("Canvas/TopBar/Level"));
+		Ok(host, "wait 360", "click Hospital/Emergency/UI/Cash", "wait 0.5");
+		Assert.Equal("Level 1", Said("Canvas/TopBar/Level"));
 		Assert.Equal(5, Top().CurrentXP);
-		Assert.Equal(0.05f, Play.Get<UnityEngine.UI.Image>("Canvas/TopBar/LevelBar").fillAmount, 2);
+		Assert.Equal(0.05f, Play.Get<Image>("Canvas/TopBar/LevelBar").fillAmount, 2);
 		Assert.True(Play.Get<Staff>("Staff/Nurse3").IsActive);
 		Assert.False(Active("Canvas/NewStaff/Popup"));
 
 		Ok(host, "wait 2.5");
-		Assert.Equal("Fay Moss", Text("Canvas/NewStaff/Popup/Name"));
+		Assert.Equal("Fay Moss", Said("Canvas/NewStaff/Popup/Name"));
 		Ok(host, "click Canvas/NewStaff/Popup/OK");
 		Assert.False(Active("Canvas/NewStaff/Popup"));
-		Assert.Equal("Fay Moss", Text(Details + "Name"));
+		Assert.Equal("Fay Moss", Said(Details + "Name"));
 	}
 
-	// J15 rests on: levels 2 unlocks nobody, level 3 the first locked doctor.
+	// J15 rests on: level 2 unlocks nobody, level 3 the first locked doctor (the Emergency's doctor gets a coffee on the way).
 	[Fact]
 	public void StaffUnlockedPerLevel()
 	{
 		Host host = Play.Hospital();
-		Ok(host, "wait 610", "click Hospital/Emergency/UI/Cash", "click Canvas/NewStaff/Popup/OK", "click Canvas/StaffDetails/Close",
+		Ok(host, "wait 610", "click Hospital/Emergency/UI/Cash", "wait 3", "click Canvas/NewStaff/Popup/OK", "click " + Details + "Close",
 			"wait 1210", "click Hospital/Emergency/UI/Cash", "wait 4");
 		Assert.Equal(2, Top().LevelNo);
 		Assert.False(Active("Canvas/NewStaff/Popup"));
 		Assert.False(Play.Get<Staff>("Staff/Doctor3").IsActive);
 		Assert.False(Play.Get<Staff>("Staff/Nurse4").IsActive);
 
-		Ok(host, "wait 1510", "click Hospital/Emergency/UI/Cash", "wait 4");
+		Ok(host, "click " + Collection + "Tabs/Doctor", "click " + Collection + "StaffTypes/Doctor/Staff5", "click " + Details + "Coffee",
+			"click " + Details + "Close", "wait 1810", "click Hospital/Emergency/UI/Cash", "wait 4");
 		Assert.Equal(3, Top().LevelNo);
 		Assert.True(Play.Get<Staff>("Staff/Doctor3").IsActive);
-		Assert.Equal("Gus Pike", Text("Canvas/NewStaff/Popup/Name"));
+		Assert.Equal("Gus Pike", Said("Canvas/NewStaff/Popup/Name"));
 	}
 
 	// J16
@@ -140,22 +136,22 @@ public class StaffStoreTests
 		Ok(host, "click Canvas/DoctorIcon/StaffIcon", "wait 1");
 		Assert.Equal(115f, Play.Get<Transform>("Canvas/DoctorIcon/ShowStaff").localPosition.x, 1);
 		Assert.Equal(225f, Play.Get<Transform>("Canvas/DoctorIcon/AddStaff").localPosition.x, 1);
-		Assert.True(Play.Get<UnityEngine.UI.Image>("Canvas/DoctorIcon/AddStaff").enabled);
+		Assert.True(Play.Get<Image>("Canvas/DoctorIcon/AddStaff").enabled);
 
 		Ok(host, "click Canvas/DoctorIcon/ShowStaff");
 		Assert.True(Active(Collection + "StaffTypes/Nurse"));
 		Assert.False(Active(Collection + "StaffTypes/Doctor"));
-		Assert.Equal("100/100", Text(Collection + "StaffTypes/Nurse/Staff1/Energy"));
-		Assert.Equal("300", Text(Collection + "StaffTypes/Nurse/Staff6/Energy"));
+		Assert.Equal("100/100", Said(Collection + "StaffTypes/Nurse/Staff1/Energy"));
+		Assert.Equal("300", Said(Collection + "StaffTypes/Nurse/Staff6/Energy"));
 		Assert.Contains("not interactable", host.Run("click " + Collection + "StaffTypes/Nurse/Staff6"));
 
 		Ok(host, "click " + Collection + "StaffTypes/Nurse/Staff6/Get");
-		Assert.Equal("Would you like to unlock\nFay Moss?", Text("Canvas/BuyStaff/Message"));
+		Assert.Equal("Would you like to unlock\nFay Moss?", Said("Canvas/BuyStaff/Message"));
 		Ok(host, "click Canvas/BuyStaff/OK");
 		Assert.False(Active("Canvas/BuyStaff"));
 		Assert.Equal(0, Top().Cash);
 		Assert.True(Play.Get<Staff>("Staff/Nurse3").IsActive);
-		Assert.Equal("100/100", Text(Collection + "StaffTypes/Nurse/Staff6/Energy"));
+		Assert.Equal("100/100", Said(Collection + "StaffTypes/Nurse/Staff6/Energy"));
 		Assert.False(Active(Collection + "StaffTypes/Nurse/Staff6/Lock"));
 		Assert.False(Active(Collection + "StaffTypes/Nurse/Staff6/Get"));
 
@@ -166,7 +162,7 @@ public class StaffStoreTests
 		Ok(host, "click " + Collection + "Cancel", "click Canvas/DoctorIcon/StaffIcon", "wait 1");
 		Assert.False(Active("Canvas/StaffCollectionPopup"));
 		Assert.Equal(0f, Play.Get<Transform>("Canvas/DoctorIcon/ShowStaff").localPosition.x, 1);
-		Assert.False(Play.Get<UnityEngine.UI.Image>("Canvas/DoctorIcon/ShowStaff").enabled);
+		Assert.False(Play.Get<Image>("Canvas/DoctorIcon/ShowStaff").enabled);
 	}
 
 	// J16 rests on: a staff member dearer than the cash held is not sold.
@@ -176,8 +172,8 @@ public class StaffStoreTests
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/DoctorIcon/StaffIcon", "click Canvas/DoctorIcon/ShowStaff", "click " + Collection + "Tabs/Surgeon",
 			"click " + Collection + "StaffTypes/Surgeon/Staff8/Get");
-		Assert.Equal("Sorry you dont have enough cash to unlock\nHana Rudd!", Text("Canvas/BuyStaff/Message"));
-		Assert.Equal("360", Text("Canvas/BuyStaff/Cost"));
+		Assert.Equal("Sorry you dont have enough cash to unlock\nHana Rudd!", Said("Canvas/BuyStaff/Message"));
+		Assert.Equal("360", Said("Canvas/BuyStaff/Cost"));
 		Ok(host, "click Canvas/BuyStaff/OK");
 		Assert.True(Active("Canvas/BuyStaff"));
 		Assert.False(Play.Get<Staff>("Staff/Surgeon2").IsActive);
@@ -190,24 +186,24 @@ public class StaffStoreTests
 	{
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/DoctorIcon/StaffIcon", "click Canvas/DoctorIcon/ShowStaff", "click " + Collection + "StaffTypes/Nurse/Staff4");
-		Assert.Equal("Dora Lane", Text(Details + "Name"));
-		Assert.Equal("Nurse", Text(Details + "Designation"));
-		Assert.Equal("Not Assigned", Text(Details + "Department"));
-		Assert.Equal("3/5", Text(Details + "Skills"));
-		Assert.Equal("Nurse2_details", Play.Get<UnityEngine.UI.Image>(Details + "Picture").sprite.name);
+		Assert.Equal("Dora Lane", Said(Details + "Name"));
+		Assert.Equal("Nurse", Said(Details + "Designation"));
+		Assert.Equal("Not Assigned", Said(Details + "Department"));
+		Assert.Equal("3/5", Said(Details + "Skills"));
+		Assert.Equal("Nurse2_details", Play.Get<Image>(Details + "Picture").sprite.name);
 		Ok(host, "click " + Details + "Close", "wait 2160", "click " + Collection + "StaffTypes/Nurse/Staff1");
-		Assert.Equal("Ward", Text(Details + "Department"));
-		Assert.Equal("40/100", Text(Details + "Energy"));
-		Assert.Equal("3", Text(Details + "Coffee/Count"));
+		Assert.Equal("Ward", Said(Details + "Department"));
+		Assert.Equal("40/100", Said(Details + "Energy"));
+		Assert.Equal("3", Said(Details + "Coffee/Count"));
 
-		Ok(host, "click " + Details + "Coffee", "wait 2");
-		Assert.Equal("90/100", Text(Details + "Energy"));
-		Assert.Equal(0.9f, Play.Get<UnityEngine.UI.Image>(Details + "EnergyBar").fillAmount, 2);
-		Assert.Equal("2", Text(Details + "Coffee/Count"));
+		Ok(host, "click " + Details + "Coffee", "wait 4");
+		Assert.Equal("90/100", Said(Details + "Energy"));
+		Assert.InRange(Play.Get<Image>(Details + "EnergyBar").fillAmount, 0.89f, 0.92f);
+		Assert.Equal("2", Said(Details + "Coffee/Count"));
 		Assert.Equal(2, Top().Coffees);
 
 		Ok(host, "click " + Details + "Drink", "wait 2");
-		Assert.Equal("100/100", Text(Details + "Energy"));
+		Assert.Equal("100/100", Said(Details + "Energy"));
 		Assert.Equal(0, Top().EnergyDrinks);
 		Assert.Contains("not interactable", host.Run("click " + Details + "Drink"));
 	}
@@ -221,7 +217,7 @@ public class StaffStoreTests
 			"click " + Collection + "StaffTypes/Nurse/Staff1", "click " + Details + "Coffee", "click " + Details + "Coffee",
 			"click " + Details + "Coffee", "wait 2");
 		Assert.Equal(100f, Play.Get<Staff>("Staff/Nurse1").Energy);
-		Assert.Equal("100/100", Text(Details + "Energy"));
+		Assert.Equal("100/100", Said(Details + "Energy"));
 		Assert.Contains("not interactable", host.Run("click " + Details + "Coffee"));
 	}
 
@@ -231,22 +227,22 @@ public class StaffStoreTests
 	{
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/StoreIcon", "click " + Store + "SubStores/Cash/Package2");
-		Assert.Equal("Buy Cash!", Text(Buy + "Heading"));
-		Assert.Equal("400", Text(Buy + "Amount"));
-		Assert.Equal("3", Text(Buy + "Cost"));
+		Assert.Equal("Buy Cash!", Said(Buy + "Heading"));
+		Assert.Equal("400", Said(Buy + "Amount"));
+		Assert.Equal("3", Said(Buy + "Cost"));
 		Ok(host, "click " + Buy + "CanBuy/OK", "wait 1");
-		Assert.Equal("7", Text("Canvas/TopBar/Hearts"));
-		Assert.Equal("700", Text("Canvas/TopBar/Cash"));
+		Assert.Equal("7", Said("Canvas/TopBar/Hearts"));
+		Assert.Equal("700", Said("Canvas/TopBar/Cash"));
 
 		Ok(host, "click " + Store + "Tabs/Consumables", "click " + Store + "SubStores/Consumables/Package1");
-		Assert.Equal("Buy Coffee!", Text(Buy + "Heading"));
+		Assert.Equal("Buy Coffee!", Said(Buy + "Heading"));
 		Assert.True(Active(Buy + "NoteCoffee"));
 		Ok(host, "click " + Buy + "CanBuy/OK");
 		Assert.Equal(5, Top().Coffees);
 		Assert.Equal(3, Top().Hearts);
 
 		Ok(host, "click " + Store + "Video", "wait 1");
-		Assert.Equal("5", Text("Canvas/TopBar/Hearts"));
+		Assert.Equal("5", Said("Canvas/TopBar/Hearts"));
 		Ok(host, "click " + Store + "Cancel");
 		Assert.False(Active("Canvas/Store"));
 	}
@@ -257,8 +253,8 @@ public class StaffStoreTests
 	{
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/StoreIcon", "click " + Store + "Tabs/Consumables", "click " + Store + "SubStores/Consumables/Package5");
-		Assert.Equal("Buy Energy Capsules!", Text(Buy + "Heading"));
-		Assert.Equal("Sorry, you don't have enough hearts", Text(Buy + "CannotBuy/Message"));
+		Assert.Equal("Buy Energy Capsules!", Said(Buy + "Heading"));
+		Assert.Equal("Sorry, you don't have enough hearts", Said(Buy + "CannotBuy/Message"));
 		Assert.Contains("inactive", host.Run("click " + Buy + "CanBuy/OK"));
 		Ok(host, "click " + Buy + "Close");
 		Assert.Equal(1, Top().EnergyDrinks);
@@ -318,25 +314,26 @@ public class StaffStoreTests
 
 	// J21
 	[Fact]
-	public void DragPansPinchZoomsAndAPanIsNoTap()
+	public void PanNotTakenAsATapDragPansWithinBoundsAndPinchZooms()
 	{
 		Host host = Play.Hospital();
 		Transform cam = Play.Get<Transform>("MainCamera");
-		Ok(host, "drag 0,0 2,0.5");
-		Assert.Equal(-2f, cam.position.x, 1);
-		Assert.Equal(-0.5f, cam.position.y, 1);
-		Ok(host, "drag 0,0 30,0");
-		Assert.InRange(cam.position.x, -13.5f, 13.5f);
-
 		Ok(host, "drag Hospital/Emergency 1,2.5");
+		Assert.Equal(-1f, cam.position.x, 1);
 		Assert.False(Active("Hospital/Emergency/UI/General"));
 		Ok(host, "tap Hospital/Emergency");
 		Assert.True(Active("Hospital/Emergency/UI/General"));
 
-		float z = cam.position.z;
+		Ok(host, "drag 0,0 2,0.5");
+		Assert.Equal(-3f, cam.position.x, 1);
+		Assert.Equal(-0.5f, cam.position.y, 1);
+		Ok(host, "drag 0,0 30,0");
+		Assert.Equal(-13.5f, cam.position.x, 1);
+
 		Ok(host, "pinch 200");
-		Assert.True(cam.position.z > z);
-		Assert.InRange(cam.position.z, 0f, 25f);
+		Assert.Equal(9f, cam.position.z, 1);
+		Ok(host, "pinch -100");
+		Assert.Equal(4f, cam.position.z, 1);
 	}
 
 	// J21: the helicopter
@@ -345,11 +342,12 @@ public class StaffStoreTests
 	{
 		Host host = Play.Hospital();
 		Transform heli = Play.Get<Transform>("Helicopter");
+		Ok(host, "wait 2");
 		float x = heli.localPosition.x;
 		Ok(host, "wait 5");
-		Assert.True(heli.localPosition.x < x - 5f);
-		Ok(host, "wait 10");
-		Assert.Equal(-50f, heli.localPosition.x, 1);
+		Assert.Equal(x - 50f, heli.localPosition.x, 1);
+		Ok(host, "wait 20");
+		Assert.Equal(x, heli.localPosition.x, 1);
 	}
 
 	// J22

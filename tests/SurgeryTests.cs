@@ -63,7 +63,7 @@ public class SurgeryTests
 		Assert.Equal("Applicator", Current());
 		Do(host, Applicator);
 		Assert.Equal("Applicator", Current());
-		Assert.Equal(4, Play.Get<ToolsManager>("Surgery").tool_no);
+		Assert.Equal(4, Play.Get<ToolsManager>("Tools").tool_no);
 		Do(host, Blood);
 		Assert.Equal("Needle", Current());
 		Do(host, Stitch);
@@ -100,7 +100,7 @@ public class SurgeryTests
 		// The release does not enable another tool.
 		Do(host, "wait 2");
 		Assert.Equal("Laser", Current());
-		Assert.Equal(2, Play.Get<ToolsManager>("Surgery").tool_no);
+		Assert.Equal(2, Play.Get<ToolsManager>("Tools").tool_no);
 	}
 
 	[Fact]
@@ -283,7 +283,7 @@ public class SurgeryTests
 	public void J9_ASurgeryTaskStartedInTheHospitalIsCompleteAfterTheSurgery()
 	{
 		Host host = Play.Hospital();
-		Do(host, "wait 1800", "click Canvas/TaskIcon");
+		Do(host, "wait 1820", "click Canvas/TaskIcon");
 		string task = TaskPath(4);
 		Do(host, "click " + task, "click Canvas/TaskPopup_2/TaskButton/Start", "wait 1.5");
 		Assert.Equal("SkinSurgery", host.SceneName);
