@@ -119,7 +119,7 @@ public class Host
 	string Pinch(float d)
 	{
 		Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
-		Vector2 half = new Vector2(100f, 0f);
+		Vector2 half = new Vector2(300f, 0f);
 		Vector2 step = new Vector2(d / 2f / DragFrames, 0f);
 		for (int i = 1; i <= DragFrames; i++)
 		{
@@ -155,7 +155,7 @@ public class Host
 		return "pressed " + code;
 	}
 
-	/// <summary>The object's state: active, its Text, Image, Button, renderer, sound and position.</summary>
+	/// <summary>The object's state: active, its Text, Image, popup value, Button, renderer, sound and position.</summary>
 	public string Show(string path)
 	{
 		GameObject go = EngineHost.Find(path);
@@ -168,6 +168,9 @@ public class Host
 		Image image = go.GetComponent<Image>();
 		if (image != null)
 			s.Append(" | image " + (image.sprite == null ? "none" : image.sprite.name) + " fill " + F(image.fillAmount) + (image.enabled ? "" : " (disabled)"));
+		UIPopupList list = go.GetComponent<UIPopupList>();
+		if (list != null)
+			s.Append(" | value " + list.value);
 		Button button = go.GetComponent<Button>();
 		if (button != null)
 			s.Append(" | button " + (button.interactable ? "interactable" : "not interactable"));

@@ -198,11 +198,7 @@ public static partial class OperateNowScene
 	/// <summary>The music button, and a settings panel with the language list opened and closed by UIButtonActivate.</summary>
 	static void BuildSettings(GameObject canvas)
 	{
-		Button music = Kit.Button("Music", canvas, null, null, null, 850f, 450f);
-		SoundSettings ss = Kit.Add<SoundSettings>(music.gameObject);
-		ss.musicOnSprite = Kit.Placeholder("MusicOn");
-		ss.musicOffSprite = Kit.Placeholder("MusicOff");
-		music.onClick.AddPersistentListener(ss, "MusicBtnClick");
+		MusicButton(canvas);
 
 		GameObject panel = Kit.Obj("SettingsPanel", canvas);
 		Kit.Add<UIButtonActivate>(Kit.Image("Settings", canvas, 850f, 350f).gameObject).target = panel;
@@ -236,5 +232,15 @@ public static partial class OperateNowScene
 		bg.transform.localPosition = new Vector3(0f, 0f, 10f);
 		bg.sprite = Kit.Placeholder("Background", 20f, 12f);
 		Kit.Add<ScaleWidthToScreenWidth>(bg.gameObject);
+	}
+
+	/// <summary>The music button (Canvas/Music), in the hospital and in each surgery.</summary>
+	public static void MusicButton(GameObject canvas)
+	{
+		Button music = Kit.Button("Music", canvas, null, null, null, 850f, 450f);
+		SoundSettings ss = Kit.Add<SoundSettings>(music.gameObject);
+		ss.musicOnSprite = Kit.Placeholder("MusicOn");
+		ss.musicOffSprite = Kit.Placeholder("MusicOff");
+		music.onClick.AddPersistentListener(ss, "MusicBtnClick");
 	}
 }

@@ -15,7 +15,8 @@ public static partial class OperateNowScene
 
 	public static void Build()
 	{
-		Camera camera = StartScenes.Camera();
+		// At the default position that SelectionManager returns the camera to.
+		Camera camera = StartScenes.Camera(0f);
 		Kit.Add<EventSystem>(Kit.Obj("EventSystem"));
 		GameObject prefabs = Kit.Obj("Prefabs");
 		prefabs.SetActive(false);

@@ -127,6 +127,7 @@ public static class SurgeryScenes
 	static GameObject[] Common(out ToolsManager manager)
 	{
 		StartScenes.Camera();
+		OperateNowScene.MusicButton(Kit.Obj("Canvas"));
 		manager = Kit.Add<ToolsManager>(Kit.Obj("Tools"));
 		GameObject surgery = Kit.Obj("Surgery");
 		ChangeScene change = Kit.Add<ChangeScene>(surgery);

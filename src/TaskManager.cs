@@ -298,12 +298,14 @@ public class TaskManager : MonoBehaviour
 
     /// <summary>
     /// Reads SelectedTask, so SelectedTask must already be set when this is called. Both status
-    /// icons are hidden first, so at most one is shown afterwards.
+    /// icons are hidden and the flag cleared first, so at most one is shown afterwards and a busy
+    /// department is not taken as met.
     /// </summary>
     public void CheckDeptReq(int id)
     {
         foreach (Transform t in dept_status.transform)
             t.gameObject.SetActive(false);
+        isDeptReqOkay = false;
 
         Department _departmentRequired = DataTypes._dataTypes.GetDepartment(id);
         dept_req_txt.text = _departmentRequired.DeptName;

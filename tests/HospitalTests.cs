@@ -4,6 +4,7 @@ using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The start, saving and the hospital (J1 to J13; J9 is in SurgeryTests), played with the host's commands
@@ -15,17 +16,6 @@ public class HospitalTests
 	const string Bar = "Canvas/TaskPopup_1/", Info = "Canvas/TaskPopup_2/", Start = Info + "TaskButton/Start",
 		Claim = Info + "TaskButton/Claim", Holders = Info + "StaffReq/Holders/", Emergency = "Hospital/Emergency/UI/";
 
-	static void Ok(Host host, params string[] lines)
-	{
-		foreach (string line in lines)
-		{
-			string answer = host.Run(line);
-			Assert.False(answer.StartsWith("no ") || answer.StartsWith("refused"), line + ": " + answer);
-		}
-	}
-
-	static string Text(string path) { return Play.Get<Text>(path).text; }
-	static bool Active(string path) { return EngineHost.Find(path).activeInHierarchy; }
 	static bool Interactable(string path) { return Play.Get<Button>(path).interactable; }
 	static Department Dept(string name) { return Play.Get<Department>("Hospital/" + name); }
 	static Staff Staff(string name) { return Play.Get<Staff>("Staff/" + name); }
@@ -351,6 +341,22 @@ public class HospitalTests
 		Assert.Equal(2, Top.Hearts);
 		Assert.True(Dept("Theatre").IsConstructing);
 		Assert.True(Active("Canvas/SpeedupPopup"));
+	}
+
+	// The department check: a department busy with another task is not met, whatever was checked before.
+	[Fact]
+	public void ABusyDepartmentIsNotMetForAnotherTask()
+	{
+		Host host = Play.Hospital();
+		Ok(host, "wait 602");
+		Open(host, 1);
+		FillHolders(host);
+		Ok(host, "click " + Start, "wait 1");
+		Open(host, 0);
+		Assert.True(Interactable(Start));
+		TaskManager._taskManager.CheckDeptReq(2);
+		TaskManager._taskManager.SetTaskButton();
+		Assert.False(Interactable(Start));
 	}
 
 	[Fact]

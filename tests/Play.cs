@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is one static world, so the tests run one at a time.
@@ -38,5 +39,25 @@ public static class Play
 		GameObject go = EngineHost.Find(path);
 		Assert.True(go != null, "no object " + path);
 		return go.GetComponent<T>();
+	}
+
+	/// <summary>Runs each command and fails on one that is refused or names no object.</summary>
+	public static void Ok(Host host, params string[] lines)
+	{
+		foreach (string line in lines)
+		{
+			string answer = host.Run(line);
+			Assert.False(answer.StartsWith("no ") || answer.StartsWith("refused"), line + ": " + answer);
+		}
+	}
+
+	public static bool Active(string path)
+	{
+		return EngineHost.Find(path).activeInHierarchy;
+	}
+
+	public static string Text(string path)
+	{
+		return Get<Text>(path).text;
 	}
 }

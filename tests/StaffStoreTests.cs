@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// Jobs J14 to J23: staff energy, levels, the staff collection and details, the store, the rate
@@ -12,25 +13,6 @@ public class StaffStoreTests
 	const string Details = "Canvas/StaffDetails/";
 	const string Store = "Canvas/Store/";
 	const string Buy = "Canvas/Store/BuyHearts/Popup/";
-
-	static void Ok(Host host, params string[] lines)
-	{
-		foreach (string line in lines)
-		{
-			string answer = host.Run(line);
-			Assert.False(answer.StartsWith("refused") || answer.StartsWith("no "), line + " -> " + answer);
-		}
-	}
-
-	static string Said(string path)
-	{
-		return Play.Get<Text>(path).text;
-	}
-
-	static bool Active(string path)
-	{
-		return EngineHost.Find(path).activeInHierarchy;
-	}
 
 	static TopBar Top()
 	{
@@ -96,17 +78,17 @@ public class StaffStoreTests
 		Assert.Equal(0.5f, Play.Get<Image>("Canvas/TopBar/LevelBar").fillAmount, 2);
 
 		Ok(host, "wait 360", "click Hospital/Emergency/UI/Cash", "wait 0.5");
-		Assert.Equal("Level 1", Said("Canvas/TopBar/Level"));
+		Assert.Equal("Level 1", Text("Canvas/TopBar/Level"));
 		Assert.Equal(5, Top().CurrentXP);
 		Assert.Equal(0.05f, Play.Get<Image>("Canvas/TopBar/LevelBar").fillAmount, 2);
 		Assert.True(Play.Get<Staff>("Staff/Nurse3").IsActive);
 		Assert.False(Active("Canvas/NewStaff/Popup"));
 
 		Ok(host, "wait 2.5");
-		Assert.Equal("Fay Moss", Said("Canvas/NewStaff/Popup/Name"));
+		Assert.Equal("Fay Moss", Text("Canvas/NewStaff/Popup/Name"));
 		Ok(host, "click Canvas/NewStaff/Popup/OK");
 		Assert.False(Active("Canvas/NewStaff/Popup"));
-		Assert.Equal("Fay Moss", Said(Details + "Name"));
+		Assert.Equal("Fay Moss", Text(Details + "Name"));
 	}
 
 	// J15 rests on: level 2 unlocks nobody, level 3 the first locked doctor (the Emergency's doctor gets a coffee on the way).
@@ -125,7 +107,7 @@ public class StaffStoreTests
 			"click " + Details + "Close", "wait 1810", "click Hospital/Emergency/UI/Cash", "wait 4");
 		Assert.Equal(3, Top().LevelNo);
 		Assert.True(Play.Get<Staff>("Staff/Doctor3").IsActive);
-		Assert.Equal("Gus Pike", Said("Canvas/NewStaff/Popup/Name"));
+		Assert.Equal("Gus Pike", Text("Canvas/NewStaff/Popup/Name"));
 	}
 
 	// J16
@@ -141,17 +123,17 @@ public class StaffStoreTests
 		Ok(host, "click Canvas/DoctorIcon/ShowStaff");
 		Assert.True(Active(Collection + "StaffTypes/Nurse"));
 		Assert.False(Active(Collection + "StaffTypes/Doctor"));
-		Assert.Equal("100/100", Said(Collection + "StaffTypes/Nurse/Staff1/Energy"));
-		Assert.Equal("300", Said(Collection + "StaffTypes/Nurse/Staff6/Energy"));
+		Assert.Equal("100/100", Text(Collection + "StaffTypes/Nurse/Staff1/Energy"));
+		Assert.Equal("300", Text(Collection + "StaffTypes/Nurse/Staff6/Energy"));
 		Assert.Contains("not interactable", host.Run("click " + Collection + "StaffTypes/Nurse/Staff6"));
 
 		Ok(host, "click " + Collection + "StaffTypes/Nurse/Staff6/Get");
-		Assert.Equal("Would you like to unlock\nFay Moss?", Said("Canvas/BuyStaff/Message"));
+		Assert.Equal("Would you like to unlock\nFay Moss?", Text("Canvas/BuyStaff/Message"));
 		Ok(host, "click Canvas/BuyStaff/OK");
 		Assert.False(Active("Canvas/BuyStaff"));
 		Assert.Equal(0, Top().Cash);
 		Assert.True(Play.Get<Staff>("Staff/Nurse3").IsActive);
-		Assert.Equal("100/100", Said(Collection + "StaffTypes/Nurse/Staff6/Energy"));
+		Assert.Equal("100/100", Text(Collection + "StaffTypes/Nurse/Staff6/Energy"));
 		Assert.False(Active(Collection + "StaffTypes/Nurse/Staff6/Lock"));
 		Assert.False(Active(Collection + "StaffTypes/Nurse/Staff6/Get"));
 
@@ -172,8 +154,8 @@ public class StaffStoreTests
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/DoctorIcon/StaffIcon", "click Canvas/DoctorIcon/ShowStaff", "click " + Collection + "Tabs/Surgeon",
 			"click " + Collection + "StaffTypes/Surgeon/Staff8/Get");
-		Assert.Equal("Sorry you dont have enough cash to unlock\nHana Rudd!", Said("Canvas/BuyStaff/Message"));
-		Assert.Equal("360", Said("Canvas/BuyStaff/Cost"));
+		Assert.Equal("Sorry you dont have enough cash to unlock\nHana Rudd!", Text("Canvas/BuyStaff/Message"));
+		Assert.Equal("360", Text("Canvas/BuyStaff/Cost"));
 		Ok(host, "click Canvas/BuyStaff/OK");
 		Assert.True(Active("Canvas/BuyStaff"));
 		Assert.False(Play.Get<Staff>("Staff/Surgeon2").IsActive);
@@ -186,24 +168,24 @@ public class StaffStoreTests
 	{
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/DoctorIcon/StaffIcon", "click Canvas/DoctorIcon/ShowStaff", "click " + Collection + "StaffTypes/Nurse/Staff4");
-		Assert.Equal("Dora Lane", Said(Details + "Name"));
-		Assert.Equal("Nurse", Said(Details + "Designation"));
-		Assert.Equal("Not Assigned", Said(Details + "Department"));
-		Assert.Equal("3/5", Said(Details + "Skills"));
+		Assert.Equal("Dora Lane", Text(Details + "Name"));
+		Assert.Equal("Nurse", Text(Details + "Designation"));
+		Assert.Equal("Not Assigned", Text(Details + "Department"));
+		Assert.Equal("3/5", Text(Details + "Skills"));
 		Assert.Equal("Nurse2_details", Play.Get<Image>(Details + "Picture").sprite.name);
 		Ok(host, "click " + Details + "Close", "wait 2160", "click " + Collection + "StaffTypes/Nurse/Staff1");
-		Assert.Equal("Ward", Said(Details + "Department"));
-		Assert.Equal("40/100", Said(Details + "Energy"));
-		Assert.Equal("3", Said(Details + "Coffee/Count"));
+		Assert.Equal("Ward", Text(Details + "Department"));
+		Assert.Equal("40/100", Text(Details + "Energy"));
+		Assert.Equal("3", Text(Details + "Coffee/Count"));
 
 		Ok(host, "click " + Details + "Coffee", "wait 4");
-		Assert.Equal("90/100", Said(Details + "Energy"));
+		Assert.Equal("90/100", Text(Details + "Energy"));
 		Assert.InRange(Play.Get<Image>(Details + "EnergyBar").fillAmount, 0.89f, 0.92f);
-		Assert.Equal("2", Said(Details + "Coffee/Count"));
+		Assert.Equal("2", Text(Details + "Coffee/Count"));
 		Assert.Equal(2, Top().Coffees);
 
 		Ok(host, "click " + Details + "Drink", "wait 2");
-		Assert.Equal("100/100", Said(Details + "Energy"));
+		Assert.Equal("100/100", Text(Details + "Energy"));
 		Assert.Equal(0, Top().EnergyDrinks);
 		Assert.Contains("not interactable", host.Run("click " + Details + "Drink"));
 	}
@@ -217,7 +199,7 @@ public class StaffStoreTests
 			"click " + Collection + "StaffTypes/Nurse/Staff1", "click " + Details + "Coffee", "click " + Details + "Coffee",
 			"click " + Details + "Coffee", "wait 2");
 		Assert.Equal(100f, Play.Get<Staff>("Staff/Nurse1").Energy);
-		Assert.Equal("100/100", Said(Details + "Energy"));
+		Assert.Equal("100/100", Text(Details + "Energy"));
 		Assert.Contains("not interactable", host.Run("click " + Details + "Coffee"));
 	}
 
@@ -227,22 +209,22 @@ public class StaffStoreTests
 	{
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/StoreIcon", "click " + Store + "SubStores/Cash/Package2");
-		Assert.Equal("Buy Cash!", Said(Buy + "Heading"));
-		Assert.Equal("400", Said(Buy + "Amount"));
-		Assert.Equal("3", Said(Buy + "Cost"));
+		Assert.Equal("Buy Cash!", Text(Buy + "Heading"));
+		Assert.Equal("400", Text(Buy + "Amount"));
+		Assert.Equal("3", Text(Buy + "Cost"));
 		Ok(host, "click " + Buy + "CanBuy/OK", "wait 1");
-		Assert.Equal("7", Said("Canvas/TopBar/Hearts"));
-		Assert.Equal("700", Said("Canvas/TopBar/Cash"));
+		Assert.Equal("7", Text("Canvas/TopBar/Hearts"));
+		Assert.Equal("700", Text("Canvas/TopBar/Cash"));
 
 		Ok(host, "click " + Store + "Tabs/Consumables", "click " + Store + "SubStores/Consumables/Package1");
-		Assert.Equal("Buy Coffee!", Said(Buy + "Heading"));
+		Assert.Equal("Buy Coffee!", Text(Buy + "Heading"));
 		Assert.True(Active(Buy + "NoteCoffee"));
 		Ok(host, "click " + Buy + "CanBuy/OK");
 		Assert.Equal(5, Top().Coffees);
 		Assert.Equal(3, Top().Hearts);
 
 		Ok(host, "click " + Store + "Video", "wait 1");
-		Assert.Equal("5", Said("Canvas/TopBar/Hearts"));
+		Assert.Equal("5", Text("Canvas/TopBar/Hearts"));
 		Ok(host, "click " + Store + "Cancel");
 		Assert.False(Active("Canvas/Store"));
 	}
@@ -253,8 +235,8 @@ public class StaffStoreTests
 	{
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/StoreIcon", "click " + Store + "Tabs/Consumables", "click " + Store + "SubStores/Consumables/Package5");
-		Assert.Equal("Buy Energy Capsules!", Said(Buy + "Heading"));
-		Assert.Equal("Sorry, you don't have enough hearts", Said(Buy + "CannotBuy/Message"));
+		Assert.Equal("Buy Energy Capsules!", Text(Buy + "Heading"));
+		Assert.Equal("Sorry, you don't have enough hearts", Text(Buy + "CannotBuy/Message"));
 		Assert.Contains("inactive", host.Run("click " + Buy + "CanBuy/OK"));
 		Ok(host, "click " + Buy + "Close");
 		Assert.Equal(1, Top().EnergyDrinks);
@@ -331,9 +313,9 @@ public class StaffStoreTests
 		Assert.Equal(-13.5f, cam.position.x, 1);
 
 		Ok(host, "pinch 200");
-		Assert.Equal(9f, cam.position.z, 1);
+		Assert.Equal(10f, cam.position.z, 1);
 		Ok(host, "pinch -100");
-		Assert.Equal(4f, cam.position.z, 1);
+		Assert.Equal(5f, cam.position.z, 1);
 	}
 
 	// J21: the helicopter

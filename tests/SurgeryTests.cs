@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The surgeries (J24 to J29) and the way back to the hospital (J9), played with the host's commands on
@@ -23,17 +24,8 @@ public class SurgeryTests
 		EngineHost.LoadScene(scene);
 		host.Run("wait 1");
 		foreach (string[] step in steps)
-			Do(host, step);
+			Ok(host, step);
 		return host;
-	}
-
-	static void Do(Host host, params string[] lines)
-	{
-		foreach (string line in lines)
-		{
-			string answer = host.Run(line);
-			Assert.False(answer.StartsWith("no ") || answer.StartsWith("refused"), line + ": " + answer);
-		}
 	}
 
 	/// <summary>The tools tagged MoveTool, by name.</summary>
@@ -46,28 +38,40 @@ public class SurgeryTests
 		return names;
 	}
 
-	static bool Active(string path) { return EngineHost.Find(path).activeInHierarchy; }
 	static bool Shown(string path) { return Play.Get<SpriteRenderer>(path).enabled; }
 	static bool ColliderOn(string path) { return Play.Get<Collider2D>(path).enabled; }
 	static float Fill() { return Play.Get<ProgressBar>("ProgressBar").fill.fillAmount; }
 	static Vector3 At(string path) { return EngineHost.Find(path).transform.position; }
+
+	// J20: outside the hospital the music button plays the game music.
+	[Fact]
+	public void MusicButtonInASurgeryTurnsTheGameMusicOffAndOn()
+	{
+		Host host = Surgery("SkinSurgery");
+		Assert.Contains("playing", host.Show("SoundController/bgMusic"));
+		Ok(host, "click Canvas/Music");
+		Assert.Contains("silent", host.Show("SoundController/bgMusic"));
+		Ok(host, "click Canvas/Music");
+		Assert.Contains("playing", host.Show("SoundController/bgMusic"));
+		Assert.Contains("silent", host.Show("SoundController/MainMenuBG"));
+	}
 
 	[Fact]
 	public void J24_TheToolsTakeTurnsAndTheLastStepEndsTheSurgeryWithSuccess()
 	{
 		Host host = Surgery("SkinSurgery");
 		Assert.Equal("Scalpel", Current());
-		Do(host, Cut);
+		Ok(host, Cut);
 		Assert.Equal("Laser", Current());
-		Do(host, Laser);
+		Ok(host, Laser);
 		Assert.Equal("Applicator", Current());
-		Do(host, Applicator);
+		Ok(host, Applicator);
 		Assert.Equal("Applicator", Current());
 		Assert.Equal(4, Play.Get<ToolsManager>("Tools").tool_no);
-		Do(host, Blood);
+		Ok(host, Blood);
 		Assert.Equal("Needle", Current());
-		Do(host, Stitch);
-		Do(host, "wait 2");
+		Ok(host, Stitch);
+		Ok(host, "wait 2");
 		Assert.Equal("operateNow", host.SceneName);
 		Assert.True(MyConstants.isTaskSuccessful);
 		Assert.True(MyUtils.GetBool(MyConstants.IS_FIRST_TIME_SURGERY));
@@ -77,28 +81,28 @@ public class SurgeryTests
 	public void J24_PressingTheCurrentToolPressesItAndTheEndOfItsStepReleasesIt()
 	{
 		Host host = Surgery("SkinSurgery");
-		Do(host, "wait 0.5");
+		Ok(host, "wait 0.5");
 		Assert.NotEqual(1f, EngineHost.Find("Tools/Scalpel").transform.localScale.x);
 
 		// Tools that are not yet in turn do nothing.
-		Do(host, "tap Tools/Laser", "tap Tools/Needle");
+		Ok(host, "tap Tools/Laser", "tap Tools/Needle");
 		Assert.True(Shown("Tools/Laser"));
 		Assert.False(Active("Tools/Laser/Pressed"));
 		Assert.False(Active("Stage2/Stitches"));
 
-		Do(host, "tap Tools/Scalpel");
+		Ok(host, "tap Tools/Scalpel");
 		Assert.False(Shown("Tools/Scalpel"));
 		Assert.True(Active("Tools/Scalpel/Pressed"));
-		Do(host, "drag 3.5,0 -8,0");
+		Ok(host, "drag 3.5,0 -8,0");
 		Assert.True(Fill() > 0.9f);
-		Do(host, "wait 3");
+		Ok(host, "wait 3");
 		Assert.True(Shown("Tools/Scalpel"));
 		Assert.False(Active("Tools/Scalpel/Pressed"));
 		Assert.Equal(6f, At("ProgressBar").y, 2);
 		Assert.Equal(0f, Fill());
 
 		// The release does not enable another tool.
-		Do(host, "wait 2");
+		Ok(host, "wait 2");
 		Assert.Equal("Laser", Current());
 		Assert.Equal(2, Play.Get<ToolsManager>("Tools").tool_no);
 	}
@@ -107,16 +111,16 @@ public class SurgeryTests
 	public void J25_TheScalpelCutsTheWoundLeftwardThenTheNextStageComes()
 	{
 		Host host = Surgery("SkinSurgery");
-		Do(host, "tap Tools/Scalpel", "wait 0.3");
+		Ok(host, "tap Tools/Scalpel", "wait 0.3");
 		Assert.True(Active("Stage0/ScalpelHint/Arrow"));
 		Assert.True(ColliderOn("Stage0/Wound"));
 
-		Do(host, "drag 3.5,0 -8,0");
+		Ok(host, "drag 3.5,0 -8,0");
 		Assert.Equal(0f, EngineHost.Find("Stage0/Wound/Cut/Mask").transform.localPosition.x);
 		Assert.False(ColliderOn("Stage0/Wound"));
 		Assert.False(Active("Stage0/ScalpelHint"));
 		Assert.True(Active("CrossAndTick/Tick"));
-		Do(host, "wait 3");
+		Ok(host, "wait 3");
 		Assert.False(Active("Stage0"));
 		Assert.True(Active("Stage1"));
 	}
@@ -126,14 +130,14 @@ public class SurgeryTests
 	{
 		Host host = Surgery("SkinSurgery");
 		Transform mask = EngineHost.Find("Stage0/Wound/Cut/Mask").transform;
-		Do(host, "tap Tools/Scalpel", "drag 0,0 -3,0");
+		Ok(host, "tap Tools/Scalpel", "drag 0,0 -3,0");
 		Assert.Equal(6f, mask.localPosition.x);
 
-		Do(host, "drag 3.5,0 1,0");
+		Ok(host, "drag 3.5,0 1,0");
 		Assert.Equal(4f, mask.localPosition.x, 2);
 		Assert.Equal(1f / 3f, Fill(), 2);
 
-		Do(host, "drag 0.5,0 -2,0", "drag 3.5,0 2,0", "drag 2,0 3.5,0");
+		Ok(host, "drag 0.5,0 -2,0", "drag 3.5,0 2,0", "drag 2,0 3.5,0");
 		Assert.Equal(4f, mask.localPosition.x, 2);
 	}
 
@@ -141,27 +145,27 @@ public class SurgeryTests
 	public void J26_TheLaserFollowsThePointerAndBurnsEachBoilAway()
 	{
 		Host host = Surgery("SkinSurgery", Cut);
-		Do(host, "tap Tools/Laser");
+		Ok(host, "tap Tools/Laser");
 		Assert.Equal(At("Tools/Laser").x, At("Stage1/LaserTip").x, 2);
 		Assert.True(ColliderOn("Stage1/LaserTip"));
 
-		Do(host, "tap Stage1/Boils/Boil0", "wait 1");
+		Ok(host, "tap Stage1/Boils/Boil0", "wait 1");
 		float alpha = Play.Get<SpriteRenderer>("Stage1/Boils/Boil0").color.a;
 		Assert.InRange(alpha, 0.1f, 0.9f);
 		Assert.Equal(1f - alpha, Fill(), 2);
 
 		// Leaving the boil pauses its fade.
-		Do(host, "drag Stage1/Boils/Boil0 0,-3");
+		Ok(host, "drag Stage1/Boils/Boil0 0,-3");
 		alpha = Play.Get<SpriteRenderer>("Stage1/Boils/Boil0").color.a;
-		Do(host, "wait 1");
+		Ok(host, "wait 1");
 		Assert.Equal(alpha, Play.Get<SpriteRenderer>("Stage1/Boils/Boil0").color.a, 2);
 
-		Do(host, "tap Stage1/Boils/Boil0", "wait 3");
+		Ok(host, "tap Stage1/Boils/Boil0", "wait 3");
 		Assert.False(ColliderOn("Stage1/Boils/Boil0"));
 		Assert.True(Play.Get<SpriteRenderer>("Stage1/Boils/Boil0/Back").color.a < 0.05f);
 		Assert.True(Active("Stage1"));
 
-		Do(host, "tap Stage1/Boils/Boil1", "wait 5");
+		Ok(host, "tap Stage1/Boils/Boil1", "wait 5");
 		Assert.True(Active("Stage2"));
 		Assert.Equal("Applicator", Current());
 	}
@@ -170,20 +174,20 @@ public class SurgeryTests
 	public void J27_TheApplicatorPaintsEachPieceThenTheSameToolCleansTheBlood()
 	{
 		Host host = Surgery("SkinSurgery", Cut, Laser);
-		Do(host, "tap Tools/Applicator");
+		Ok(host, "tap Tools/Applicator");
 		Assert.True(Active("Stage2/Applicator"));
 		Assert.False(Active("Stage2/Blood"));
 
-		Do(host, "drag Stage2/ApplicatorMasking/Pieces/Piece0 Stage2/ApplicatorMasking/Pieces/Piece3");
+		Ok(host, "drag Stage2/ApplicatorMasking/Pieces/Piece0 Stage2/ApplicatorMasking/Pieces/Piece3");
 		Assert.True(EngineHost.Find("Stage2/ApplicatorMasking").transform.childCount > 1);
 		Assert.False(Active("Stage2/ApplicatorMasking/Pieces"));
 		Assert.False(ColliderOn("Stage2/ApplicatorMasking"));
 		Assert.True(Active("CrossAndTick/Tick"));
 		Assert.Equal("Applicator", Current());
 
-		Do(host, "wait 1.5", "tap Tools/Applicator");
+		Ok(host, "wait 1.5", "tap Tools/Applicator");
 		Assert.True(Active("Stage2/Blood"));
-		Do(host, "drag Stage2/Blood/BloodMasking/Pieces/Spot0 Stage2/Blood/BloodMasking/Pieces/Spot2");
+		Ok(host, "drag Stage2/Blood/BloodMasking/Pieces/Spot0 Stage2/Blood/BloodMasking/Pieces/Spot2");
 		Assert.True(EngineHost.Find("Stage2/Blood/BloodMasking").transform.childCount > 1);
 		Assert.False(ColliderOn("Stage2/Blood/BloodMasking"));
 		Assert.True(Active("CrossAndTick/Tick"));
@@ -194,9 +198,9 @@ public class SurgeryTests
 	public void APieceCountsOnce()
 	{
 		Host host = Surgery("SkinSurgery", Cut, Laser);
-		Do(host, "tap Tools/Applicator", "drag Stage2/ApplicatorMasking/Pieces/Piece0 Stage2/ApplicatorMasking/Pieces/Piece1");
+		Ok(host, "tap Tools/Applicator", "drag Stage2/ApplicatorMasking/Pieces/Piece0 Stage2/ApplicatorMasking/Pieces/Piece1");
 		Assert.Equal(0.5f, Fill(), 3);
-		Do(host, "drag Stage2/ApplicatorMasking/Pieces/Piece1 Stage2/ApplicatorMasking/Pieces/Piece0");
+		Ok(host, "drag Stage2/ApplicatorMasking/Pieces/Piece1 Stage2/ApplicatorMasking/Pieces/Piece0");
 		Assert.Equal(0.5f, Fill(), 3);
 		Assert.Equal("Applicator", Current());
 	}
@@ -205,18 +209,18 @@ public class SurgeryTests
 	public void J28_TheNeedleStitchesTheWoundClosedPartByPart()
 	{
 		Host host = Surgery("SkinSurgery", Cut, Laser, Applicator, Blood);
-		Do(host, "tap Tools/Needle", "wait 0.3");
+		Ok(host, "tap Tools/Needle", "wait 0.3");
 		Assert.True(Active("Stage2/NeedleHint/Arrow"));
 		Assert.True(Active("Stage2/Stitches"));
 
-		Do(host, Stitch[1]);
+		Ok(host, Stitch[1]);
 		Assert.False(Active("Stage2/NeedleHint"));
 		Assert.False(Shown("Stage2/Wound"));
 		Assert.Equal(0.2f, EngineHost.Find("Stage2/Wound/left").transform.localScale.y);
 		Assert.Equal(0.3f, Fill(), 2);
-		Do(host, Stitch[2]);
+		Ok(host, Stitch[2]);
 		Assert.Equal(0.6f, Fill(), 2);
-		Do(host, Stitch[3]);
+		Ok(host, Stitch[3]);
 		Assert.Equal(0.2f, EngineHost.Find("Stage2/Wound/right/left").transform.localScale.y);
 		Assert.True(Active("CrossAndTick/Tick"));
 		Assert.False(Play.Get<MyDrawStitch>("Stage2/Stitches").enabled);
@@ -226,13 +230,13 @@ public class SurgeryTests
 	public void AStitchEndingOnNothingOrOnItsStartGivesACross()
 	{
 		Host host = Surgery("SkinSurgery", Cut, Laser, Applicator, Blood);
-		Do(host, "tap Tools/Needle", "drag Stage2/Stitches/Top1 4,3");
+		Ok(host, "tap Tools/Needle", "drag Stage2/Stitches/Top1 4,3");
 		Assert.True(Active("CrossAndTick/Cross"));
-		Do(host, "wait 1.5");
+		Ok(host, "wait 1.5");
 		Assert.False(Active("CrossAndTick/Cross"));
-		Do(host, "drag Stage2/Stitches/Top1 Stage2/Stitches/Top1");
+		Ok(host, "drag Stage2/Stitches/Top1 Stage2/Stitches/Top1");
 		Assert.True(Active("CrossAndTick/Cross"));
-		Do(host, "wait 0.1");
+		Ok(host, "wait 0.1");
 		Assert.Equal(0, EngineHost.Find("Stage2/Wound").transform.childCount);
 		Assert.Equal(0f, Fill());
 		Assert.Equal("Needle", Current());
@@ -243,39 +247,39 @@ public class SurgeryTests
 	{
 		Host host = Surgery("BoneSurgery", Cut);
 		// Nothing moves before the forceps are pressed.
-		Do(host, "drag Stage1/ForcepObjs/BrokenBone0 0,-3");
+		Ok(host, "drag Stage1/ForcepObjs/BrokenBone0 0,-3");
 		Assert.Equal(-1.5f, At("Stage1/ForcepObjs/BrokenBone0").x);
 
-		Do(host, "tap Tools/Forceps", "wait 1");
+		Ok(host, "tap Tools/Forceps", "wait 1");
 		Assert.Equal(-3.8f, At("BottomTray").y, 2);
 		Assert.True(ColliderOn("BottomTray/tray"));
-		Do(host, "drag Stage1/ForcepObjs/BrokenBone0 BottomTray/tray");
+		Ok(host, "drag Stage1/ForcepObjs/BrokenBone0 BottomTray/tray");
 		Assert.True(Active("BottomTray/TrayBones/TrayBone0"));
 		Assert.False(Shown("Stage1/ForcepObjs/BrokenBone0"));
 		Assert.Equal(0.5f, Fill());
 		Assert.False(Active("Stage1/NewBoneColliders"));
-		Do(host, "drag Stage1/ForcepObjs/BrokenBone1 BottomTray/tray", "wait 2");
+		Ok(host, "drag Stage1/ForcepObjs/BrokenBone1 BottomTray/tray", "wait 2");
 		Assert.True(Active("Stage1/NewBoneColliders"));
 		Assert.False(ColliderOn("BottomTray/tray"));
 
 		// A new bone fits only the slot of its name.
-		Do(host, "drag Stage1/ForcepObjs/Bone1 Stage1/NewBoneColliders/Bone0");
+		Ok(host, "drag Stage1/ForcepObjs/Bone1 Stage1/NewBoneColliders/Bone0");
 		Assert.False(Shown("Stage1/NewBoneColliders/Bone0"));
-		Do(host, "drag Stage1/ForcepObjs/Bone0 Stage1/NewBoneColliders/Bone0", "drag Stage1/ForcepObjs/Bone1 Stage1/NewBoneColliders/Bone1");
+		Ok(host, "drag Stage1/ForcepObjs/Bone0 Stage1/NewBoneColliders/Bone0", "drag Stage1/ForcepObjs/Bone1 Stage1/NewBoneColliders/Bone1");
 		Assert.True(Shown("Stage1/NewBoneColliders/Bone0"));
 		Assert.True(Shown("Stage1/NewBoneColliders/Bone1"));
 		Assert.False(Shown("Stage1/ForcepObjs/Bone1"));
 
-		Do(host, "drag Stage1/ForcepObjs/SteelRod Stage1/NewBoneColliders/SteelRodCollider", "wait 3");
+		Ok(host, "drag Stage1/ForcepObjs/SteelRod Stage1/NewBoneColliders/SteelRodCollider", "wait 3");
 		Assert.Equal(At("Stage1/NewBoneColliders/SteelRodCollider"), At("Stage1/NewBoneColliders/SteelRodCollider/SteelRod"));
 		Assert.True(Active("Stage2"));
 		Assert.Equal("PlateForceps", Current());
 
-		Do(host, "tap Tools/PlateForceps", "wait 1", "drag Stage2/PlateObjs/Plate BottomTray/tray");
+		Ok(host, "tap Tools/PlateForceps", "wait 1", "drag Stage2/PlateObjs/Plate BottomTray/tray");
 		Assert.True(Shown("BottomTray/TrayPlate"));
 		Assert.Equal("Needle", Current());
-		Do(host, Stitch);
-		Do(host, "wait 2");
+		Ok(host, Stitch);
+		Ok(host, "wait 2");
 		Assert.Equal("operateNow", host.SceneName);
 	}
 
@@ -283,23 +287,23 @@ public class SurgeryTests
 	public void J9_ASurgeryTaskStartedInTheHospitalIsCompleteAfterTheSurgery()
 	{
 		Host host = Play.Hospital();
-		Do(host, "wait 1820", "click Canvas/TaskIcon");
+		Ok(host, "wait 1820", "click Canvas/TaskIcon");
 		string task = TaskPath(4);
-		Do(host, "click " + task, "click Canvas/TaskPopup_2/TaskButton/Start", "wait 1.5");
+		Ok(host, "click " + task, "click Canvas/TaskPopup_2/TaskButton/Start", "wait 1.5");
 		Assert.Equal("SkinSurgery", host.SceneName);
 
-		Do(host, Cut);
-		Do(host, Laser);
-		Do(host, Applicator);
-		Do(host, Blood);
-		Do(host, Stitch);
-		Do(host, "wait 2");
+		Ok(host, Cut);
+		Ok(host, Laser);
+		Ok(host, Applicator);
+		Ok(host, Blood);
+		Ok(host, Stitch);
+		Ok(host, "wait 2");
 		Assert.Equal("operateNow", host.SceneName);
-		Do(host, "wait 1", "click Canvas/TaskIcon");
+		Ok(host, "wait 1", "click Canvas/TaskIcon");
 		task = TaskPath(4);
 		Assert.Equal(2, Play.Get<Task>(task).Status);
 		int cash = TopBar._topBar.Cash;
-		Do(host, "click " + task, "click Canvas/TaskPopup_2/TaskButton/Claim", "wait 1");
+		Ok(host, "click " + task, "click Canvas/TaskPopup_2/TaskButton/Claim", "wait 1");
 		Assert.Equal(cash + 300, TopBar._topBar.Cash);
 	}
 
