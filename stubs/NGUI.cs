@@ -8,11 +8,7 @@ public class EventDelegate
 
 	Callback mCallback;
 
-	public EventDelegate() { }
 	public EventDelegate(Callback call) { mCallback = call; }
-
-	public bool isValid => mCallback != null;
-	public void Set(Callback call) => mCallback = call;
 
 	public bool Execute()
 	{
@@ -30,8 +26,6 @@ public class EventDelegate
 		list.Add(e);
 		return e;
 	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback) => list.RemoveAll(d => d.mCallback == callback) > 0;
 
 	public static void Execute(List<EventDelegate> list)
 	{

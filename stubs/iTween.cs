@@ -14,13 +14,10 @@ public class iTween
 {
 	public enum EaseType
 	{
-		easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInQuart, easeOutQuart,
-		easeInOutQuart, easeInQuint, easeOutQuint, easeInOutQuint, easeInSine, easeOutSine, easeInOutSine, easeInExpo,
-		easeOutExpo, easeInOutExpo, easeInCirc, easeOutCirc, easeInOutCirc, linear, spring, easeInBounce, easeOutBounce,
-		easeInOutBounce, easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic, easeInOutElastic, punch
+		easeInOutSine, linear, easeInBack, easeOutBack, easeOutElastic
 	}
 
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	enum Kind { Move, Scale, Fade }
 
@@ -49,25 +46,8 @@ public class iTween
 	}
 
 	public static void MoveTo(GameObject target, Hashtable args) => Launch(target, Kind.Move, args);
-	public static void MoveTo(GameObject target, Vector3 position, float time) => MoveTo(target, Hash("position", position, "time", time));
 	public static void ScaleTo(GameObject target, Hashtable args) => Launch(target, Kind.Scale, args);
-	public static void ScaleTo(GameObject target, Vector3 scale, float time) => ScaleTo(target, Hash("scale", scale, "time", time));
 	public static void FadeTo(GameObject target, Hashtable args) => Launch(target, Kind.Fade, args);
-	public static void FadeTo(GameObject target, float alpha, float time) => FadeTo(target, Hash("alpha", alpha, "time", time));
-
-	public static void Stop(GameObject target)
-	{
-		foreach (Tween t in tweens)
-			if (ReferenceEquals(t.target, target)) t.dead = true;
-	}
-
-	public static int Count(GameObject target)
-	{
-		int n = 0;
-		foreach (Tween t in tweens)
-			if (!t.dead && ReferenceEquals(t.target, target)) n++;
-		return n;
-	}
 
 	static void Launch(GameObject target, Kind kind, Hashtable args)
 	{

@@ -48,6 +48,7 @@ public static class Play
 		{
 			string answer = host.Run(line);
 			Assert.False(answer.StartsWith("no ") || answer.StartsWith("refused"), line + ": " + answer);
+			Assert.True(EngineHost.Errors.Count == 0, line + ": " + string.Join("\n", EngineHost.Errors));
 		}
 	}
 

@@ -287,7 +287,7 @@ public class SurgeryTests
 	public void J9_ASurgeryTaskStartedInTheHospitalIsCompleteAfterTheSurgery()
 	{
 		Host host = Play.Hospital();
-		Ok(host, "wait 1820", "click Canvas/TaskIcon");
+		Ok(host, "click Canvas/StoreIcon", "click Canvas/Store/Cancel", "wait 1820", "click Canvas/TaskIcon");
 		string task = TaskPath(4);
 		Ok(host, "click " + task, "click Canvas/TaskPopup_2/TaskButton/Start", "wait 1.5");
 		Assert.Equal("SkinSurgery", host.SceneName);
@@ -305,6 +305,11 @@ public class SurgeryTests
 		int cash = TopBar._topBar.Cash;
 		Ok(host, "click " + task, "click Canvas/TaskPopup_2/TaskButton/Claim", "wait 1");
 		Assert.Equal(cash + 300, TopBar._topBar.Cash);
+
+		// The store of the first visit is gone: a video pays once.
+		int hearts = TopBar._topBar.Hearts;
+		Ok(host, "click Canvas/StoreIcon", "click Canvas/Store/Video", "wait 1");
+		Assert.Equal(hearts + 2, TopBar._topBar.Hearts);
 	}
 
 	/// <summary>The path of the open task with that ID in the task bar.</summary>

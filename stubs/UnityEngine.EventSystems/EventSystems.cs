@@ -30,8 +30,6 @@ namespace UnityEngine.EventSystems
 			if (ui != null) raycastResults.Add(new RaycastResult { gameObject = ui });
 		}
 
-		public bool IsPointerOverGameObject() => EngineHost.PointerOverUI != null;
-
 		internal static void ResetAll()
 		{
 			enabledSystems.Clear();
@@ -54,6 +52,5 @@ namespace UnityEngine.EventSystems
 	public struct RaycastResult
 	{
 		public GameObject gameObject;
-		public float distance;
 	}
 }

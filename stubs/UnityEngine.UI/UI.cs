@@ -67,8 +67,6 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] string m_Text = "";
 
-		public int fontSize = 14;
-
 		public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
 	}
 
@@ -77,7 +75,6 @@ namespace UnityEngine.UI
 		[SerializeField] float m_FillAmount = 1f;
 
 		public Sprite sprite;
-		public bool preserveAspect;
 
 		public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
 
@@ -90,7 +87,6 @@ namespace UnityEngine.UI
 		[SerializeField] bool m_Interactable = true;
 
 		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-		public bool IsInteractable() => m_Interactable && isActiveAndEnabled;
 	}
 
 	public class Button : Selectable
@@ -100,6 +96,6 @@ namespace UnityEngine.UI
 
 		[SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-		public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+		public ButtonClickedEvent onClick => m_OnClick;
 	}
 }

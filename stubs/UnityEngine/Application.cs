@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application, Time, PlayerPrefs and Debug.
+// Stand-in for the Unity engine's Application, Time and PlayerPrefs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,8 +10,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-		LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+		OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
 	}
 
 	public static class Application
@@ -23,9 +22,6 @@ namespace UnityEngine
 
 		public static string persistentDataPath => EngineHost.SaveFolder ?? Directory.GetCurrentDirectory();
 		public static string dataPath => persistentDataPath + "/Data";
-		public static bool isPlaying => true;
-		public static bool isEditor => false;
-		public static int targetFrameRate { get; set; } = -1;
 
 		/// <summary>Prints "OpenURL: url" to standard output and adds it to EngineHost.OpenedURLs.</summary>
 		public static void OpenURL(string url)
@@ -33,17 +29,11 @@ namespace UnityEngine
 			EngineHost.OpenedURLs.Add(url);
 			Console.WriteLine("OpenURL: " + url);
 		}
-
-		public static void Quit() { }
 	}
 
 	public static class Time
 	{
 		public static float deltaTime => Engine.deltaTime;
-		public static float unscaledDeltaTime => Engine.deltaTime;
-		public static float time => (float)Engine.time;
-		public static int frameCount => Engine.frameCount;
-		public static float timeScale { get; set; } = 1f;
 	}
 
 	/// <summary>Kept in PlayerPrefs.txt in EngineHost.SaveFolder, written on every change and read by EngineHost.Reset.</summary>
@@ -56,23 +46,10 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-		public static bool HasKey(string key) => values.ContainsKey(key);
 
 		public static void SetInt(string key, int value) => Set(key, value);
 		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value ?? "");
-
-		public static void DeleteKey(string key)
-		{
-			values.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			values.Clear();
-			Save();
-		}
 
 		static void Set(string key, object value)
 		{
@@ -128,14 +105,5 @@ namespace UnityEngine
 			}
 			return b.ToString();
 		}
-	}
-
-	/// <summary>Log goes to standard output, as print does; warnings and errors to standard error (errors also to EngineHost.Errors).</summary>
-	public static class Debug
-	{
-		public static void Log(object message) => Console.WriteLine(message == null ? "Null" : message.ToString());
-		public static void LogWarning(object message) => Console.Error.WriteLine(message);
-		public static void LogError(object message) => Engine.LogError(message == null ? "Null" : message.ToString());
-		public static void LogException(Exception exception) => Engine.LogException(exception, "Debug.LogException");
 	}
 }

@@ -5,10 +5,6 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
-		public bool orthographic = true;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public Color backgroundColor = Color.black;
 
 		/// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
 		public static Camera main
@@ -39,14 +35,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 ViewportToWorldPoint(Vector3 v) => ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z));
-
-		public Vector3 WorldToViewportPoint(Vector3 w)
-		{
-			Vector3 s = WorldToScreenPoint(w);
-			return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-		}
-
-		public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
 	}
 
 	public static class Screen

@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-		internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
+		internal static Object Instantiate(Object original, Transform parent)
 		{
 			if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -40,11 +40,6 @@ namespace UnityEngine
 			{
 				t.m_Parent = parent;
 				parent.children.Add(t);
-				if (worldPositionStays)
-				{
-					t.position = st.position;
-					t.m_LocalScale = Vector3.Scale(st.lossyScale, Transform.InverseSafe(parent.lossyScale));
-				}
 			}
 			foreach (GameObject go in created)
 			{

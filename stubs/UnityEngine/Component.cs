@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's Component and Behaviour.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -11,15 +9,8 @@ namespace UnityEngine
 		public Transform transform => m_GameObject.m_Transform;
 		public override string name { get => m_GameObject.name; set => m_GameObject.name = value; }
 		public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
-		public bool CompareTag(string tag) => m_GameObject.CompareTag(tag);
 
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component

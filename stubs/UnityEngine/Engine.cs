@@ -155,7 +155,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				if (h.Call(mb, arg) is IEnumerator routine) StartCoroutine(mb, routine, null);
+				if (h.Call(mb, arg) is IEnumerator routine) StartCoroutine(mb, routine);
 			}
 			catch (Exception e)
 			{
@@ -257,7 +257,7 @@ namespace UnityEngine
 			foreach (Component c in t.m_GameObject.components.ToArray())
 			{
 				if (!(c is MonoBehaviour mb)) continue;
-				StopCoroutines(mb, null);
+				StopCoroutines(mb);
 				DisableBehaviour(mb);
 			}
 			foreach (Transform child in t.children.ToArray())
@@ -320,13 +320,6 @@ namespace UnityEngine
 				if (ReferenceEquals(e.mb, mb) && (name == null || e.name == name)) e.dead = true;
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			foreach (InvokeEntry e in invokes)
-				if (!e.dead && ReferenceEquals(e.mb, mb) && (name == null || e.name == name)) return true;
-			return false;
-		}
-
 		/// <summary>Due invokes in the order of their due time; a repeating one runs at most once a frame.</summary>
 		static void RunInvokes()
 		{
@@ -352,7 +345,7 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (mb.destroyed || !mb.m_GameObject.activeInHierarchy)
@@ -360,7 +353,7 @@ namespace UnityEngine
 				LogError("Coroutine couldn't be started because the the game object '" + mb.m_GameObject.m_Name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = mb, routine = routine, methodName = methodName };
+			var co = new Coroutine { owner = mb, routine = routine };
 			coroutines.Add(co);
 			Resume(co);
 			return co;
@@ -391,7 +384,7 @@ namespace UnityEngine
 			object y = co.routine.Current;
 			co.resumeFrame = frameCount + 1;
 			co.resumeTime = y is WaitForSeconds w ? time + w.seconds : 0;
-			co.waitFor = y as Coroutine ?? (y is IEnumerator nested ? StartCoroutine(co.owner, nested, null) : null);
+			co.waitFor = y as Coroutine ?? (y is IEnumerator nested ? StartCoroutine(co.owner, nested) : null);
 		}
 
 		static void RunCoroutines()
@@ -412,10 +405,10 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+		internal static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach (Coroutine c in coroutines)
-				if (ReferenceEquals(c.owner, mb) && (which == null || which(c))) c.done = true;
+				if (ReferenceEquals(c.owner, mb)) c.done = true;
 		}
 
 		// ---- destroy ----

@@ -1,27 +1,19 @@
-// Stand-in for the Unity engine's UnityEngine.Events: UnityAction and UnityEvent with persistent calls (what a scene file wires) and runtime listeners.
+// Stand-in for the Unity engine's UnityEngine.Events: UnityEvent with persistent calls, as a scene file wires them.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
-
 	/// <summary>
-	/// Invoke runs the persistent calls in order, then the runtime listeners; an exception is logged (standard error and
+	/// Invoke runs the persistent calls in order; an exception is logged (standard error and
 	/// EngineHost.Errors) and ends that Invoke, as the engine's event system does. Instantiate copies the persistent calls,
-	/// pointing a target or argument inside the copied hierarchy at its copy; runtime listeners are not copied.
+	/// pointing a target or argument inside the copied hierarchy at its copy.
 	/// </summary>
 	[Serializable]
 	public class UnityEvent
 	{
 		[SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
-		[NonSerialized] List<UnityAction> m_Calls = new List<UnityAction>();
-
-		public void AddListener(UnityAction call) => m_Calls.Add(call);
-		public void RemoveListener(UnityAction call) => m_Calls.Remove(call);
-		public void RemoveAllListeners() => m_Calls.Clear();
 
 		/// <summary>Host side: as a scene's persistent call would, target.method() or target.method(argument), the method public or private.</summary>
 		public void AddPersistentListener(Object target, string method, object argument = null)
@@ -32,16 +24,11 @@ namespace UnityEngine.Events
 			m_PersistentCalls.Add(call);
 		}
 
-		public int GetPersistentEventCount() => m_PersistentCalls.Count;
-		public Object GetPersistentTarget(int index) => m_PersistentCalls[index].target;
-		public string GetPersistentMethodName(int index) => m_PersistentCalls[index].methodName;
-
 		public void Invoke()
 		{
 			try
 			{
 				foreach (PersistentCall call in m_PersistentCalls.ToArray()) call.Invoke();
-				foreach (UnityAction action in m_Calls.ToArray()) action();
 			}
 			catch (Exception e)
 			{

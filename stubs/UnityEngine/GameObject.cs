@@ -14,18 +14,11 @@ namespace UnityEngine
 
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		/// <summary>At run time (and while the host builds a scene) a new object is a root of the active scene.</summary>
 		public GameObject(string name) : this(name, false)
 		{
 			Engine.RegisterObject(this);
 			Engine.AddRoot(m_Transform, Engine.activeScene);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		internal GameObject(string name, bool unregistered)
@@ -36,9 +29,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform => m_Transform;
-		public GameObject gameObject => this;
 		public string tag { get => m_Tag; set => m_Tag = value; }
-		public bool CompareTag(string tag) => m_Tag == tag;
 		public bool activeSelf => m_ActiveSelf;
 
 		public bool activeInHierarchy
@@ -78,20 +69,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T>()
-		{
-			var found = new List<T>();
-			foreach (Component c in components)
-				if (c is T t && !c.destroyed) found.Add(t);
-			return found.ToArray();
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			T[] all = GetComponentsInChildren<T>(includeInactive);
-			return all.Length > 0 ? all[0] : default;
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			var found = new List<T>();
@@ -126,6 +103,5 @@ namespace UnityEngine
 
 		/// <summary>Calls the method (public or private, with no parameter or one) on every script of an active object; no receiver is fine.</summary>
 		public void SendMessage(string methodName) => Engine.Send(this, methodName, null, false);
-		public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true);
 	}
 }

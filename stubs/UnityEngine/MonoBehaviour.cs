@@ -17,29 +17,21 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
 		public void CancelInvoke() => Engine.CancelInvoke(this, null);
 		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-		public bool IsInvoking() => Engine.IsInvoking(this, null);
-		public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
 
 		/// <summary>Runs the routine up to its first yield at once; it stops when the object is destroyed or deactivated.</summary>
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-		public Coroutine StartCoroutine(string methodName) => StartNamed(methodName, null, false);
-		public Coroutine StartCoroutine(string methodName, object value) => StartNamed(methodName, value, true);
-
-		Coroutine StartNamed(string methodName, object value, bool withArg)
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+		public Coroutine StartCoroutine(string methodName)
 		{
-			Engine.Handler h = Engine.FindHandler(GetType(), methodName, withArg);
+			Engine.Handler h = Engine.FindHandler(GetType(), methodName, false);
 			if (h == null)
 			{
 				Engine.LogError("Coroutine '" + methodName + "' couldn't be started: " + GetType().Name + " has no such method.");
 				return null;
 			}
-			return Engine.StartCoroutine(this, h.Call(this, value) as IEnumerator, methodName);
+			return Engine.StartCoroutine(this, h.Call(this, null) as IEnumerator);
 		}
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.routine == routine);
-		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.methodName == methodName);
-		public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
+		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 	}
 
 	public class YieldInstruction { }
@@ -50,13 +42,10 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool done;
 		internal int resumeFrame;
 		internal double resumeTime;

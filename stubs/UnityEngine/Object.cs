@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's UnityEngine.Object: names, identity, "a destroyed object equals null", Instantiate, Destroy and the finders.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -27,24 +26,10 @@ namespace UnityEngine
 		public override int GetHashCode() => GetInstanceID();
 		public override string ToString() => destroyed ? "null" : name + " (" + GetType().FullName + ")";
 
-		public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false);
-		public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false);
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, parent, instantiateInWorldSpace);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Cloner.Instantiate(original, null, false);
-			Transform t = copy is GameObject g ? g.transform : copy is Component c ? c.transform : null;
-			if (t != null)
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return copy;
-		}
+		public static Object Instantiate(Object original) => Cloner.Instantiate(original, null);
+		public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent);
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
 
 		/// <summary>Acts at the end of the frame (after t seconds); until then the object lives on.</summary>
 		public static void Destroy(Object obj, float t = 0f) => Engine.ScheduleDestroy(obj, t);
@@ -65,12 +50,5 @@ namespace UnityEngine
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			var found = new List<T>();
-			foreach (Component c in Engine.components)
-				if (Alive(c) && c is T t && c.gameObject.activeInHierarchy && !(c is Behaviour b && !b.enabled)) found.Add(t);
-			return found.ToArray();
-		}
 	}
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public Vector2 offset;
-		public bool isTrigger;
 
 		internal bool Live => m_Enabled && !destroyed && m_GameObject.activeInHierarchy;
 	}
@@ -32,8 +31,6 @@ namespace UnityEngine
 	{
 		public Vector2[] points = { new Vector2(-0.5f, 0f), new Vector2(0.5f, 0f) };
 
-		public int pointCount => points.Length;
-
 		internal Vector2[] WorldPoints()
 		{
 			var w = new Vector2[points.Length];
@@ -46,11 +43,6 @@ namespace UnityEngine
 	{
 		public Collider2D collider;
 		public Vector2 point;
-		public float distance;
-		public float fraction;
-
-		public Transform transform => collider != null ? collider.transform : null;
-		public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
 	}
 
 	public static class Physics2D
@@ -86,9 +78,7 @@ namespace UnityEngine
 			}
 			if (hit.collider != null)
 			{
-				hit.fraction = best;
 				hit.point = start + (end - start) * best;
-				hit.distance = (end - start).magnitude * best;
 			}
 			return hit;
 		}

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's UnityEngine.SceneManagement: scenes are built in code by the host (EngineHost.RegisterScene).
-using System.Collections.Generic;
-
 namespace UnityEngine.SceneManagement
 {
 	public struct Scene
@@ -8,16 +6,6 @@ namespace UnityEngine.SceneManagement
 		internal SceneData data;
 
 		public string name => data?.name;
-		public bool isLoaded => data != null;
-		public int rootCount => data?.roots.Count ?? 0;
-
-		public GameObject[] GetRootGameObjects()
-		{
-			var roots = new List<GameObject>();
-			if (data != null)
-				foreach (Transform t in data.roots) roots.Add(t.gameObject);
-			return roots.ToArray();
-		}
 	}
 
 	public static class SceneManager

@@ -15,7 +15,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
 		public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
 		public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
-		public Quaternion rotation { get => m_LocalRotation; set => m_LocalRotation = value; }
+		public Quaternion rotation => m_LocalRotation;
 
 		public Vector3 position
 		{
@@ -48,17 +48,6 @@ namespace UnityEngine
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 
-		public Transform Find(string n)
-		{
-			Transform t = this;
-			foreach (string part in n.Split('/'))
-			{
-				t = t.children.Find(c => c.m_GameObject.m_Name == part);
-				if (t == null) return null;
-			}
-			return t;
-		}
-
 		public bool IsChildOf(Transform p)
 		{
 			for (Transform t = this; t != null; t = t.m_Parent)
@@ -79,7 +68,6 @@ namespace UnityEngine
 		}
 
 		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
 		public void SetParent(Transform p) => SetParent(p, true);
 
