@@ -67,13 +67,20 @@ public class Host
 		return "waited " + seconds.ToString(CultureInfo.InvariantCulture) + " s; scene " + SceneName;
 	}
 
-	string Click(string path)
+	/// <summary>The active object at path, or null with the answer that says why not.</summary>
+	static GameObject Target(string path, out string refusal)
 	{
 		GameObject go = EngineHost.Find(path);
+		refusal = go == null ? "no object " + path : !go.activeInHierarchy ? "refused: " + path + " is inactive" : null;
+		return refusal == null ? go : null;
+	}
+
+	string Click(string path)
+	{
+		string refusal;
+		GameObject go = Target(path, out refusal);
 		if (go == null)
-			return "no object " + path;
-		if (!go.activeInHierarchy)
-			return "refused: " + path + " is inactive";
+			return refusal;
 		Button button = go.GetComponent<Button>();
 		if (button != null && (!button.interactable || !button.enabled))
 			return "refused: " + path + " is not interactable";
@@ -89,11 +96,10 @@ public class Host
 
 	string Tap(string path)
 	{
-		GameObject go = EngineHost.Find(path);
+		string refusal;
+		GameObject go = Target(path, out refusal);
 		if (go == null)
-			return "no object " + path;
-		if (!go.activeInHierarchy)
-			return "refused: " + path + " is inactive";
+			return refusal;
 		Vector2 at = ToScreen(go.transform.position);
 		Press(at, TouchPhase.Began, Vector2.zero);
 		Release(at);
