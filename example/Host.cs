@@ -75,8 +75,10 @@ public class Host
 		return refusal == null ? go : null;
 	}
 
+	/// <summary>A click comes in a frame after the one that showed its button, once the pending Starts ran.</summary>
 	string Click(string path)
 	{
+		EngineHost.Step(EngineHost.FrameLength);
 		string refusal;
 		GameObject go = Target(path, out refusal);
 		if (go == null)
@@ -84,6 +86,9 @@ public class Host
 		Button button = go.GetComponent<Button>();
 		if (button != null && (!button.interactable || !button.enabled))
 			return "refused: " + path + " is not interactable";
+		// The pointer reaches a button through an enabled graphic, its own or a shown child's.
+		if (go.GetComponent<Graphic>() != null && !Array.Exists(go.GetComponentsInChildren<Graphic>(), g => g.enabled))
+			return "refused: " + path + " has no enabled graphic";
 
 		EngineHost.PointerOverUI = go;
 		if (button != null)

@@ -1,10 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the event trigger that each surgery tool had in its scene: pressing the current tool (the one
-/// tagged MoveTool) presses it through ToolsManager.SelectCurrentTool, with its sound; when its step is
-/// over (the manager has untagged it), UnselectCurrentTool releases it. Every step enables the next tool
-/// itself, so the EnableTool that UnselectCurrentTool schedules is cancelled: one tool per finished step.
+/// Plays the event trigger that each surgery tool had in its scene: pressing the tool calls
+/// ToolsManager.SelectCurrentTool with it, with the tool-select sound.
 /// </summary>
 public class HostToolPress : MonoBehaviour
 {
@@ -12,19 +10,7 @@ public class HostToolPress : MonoBehaviour
 
 	void OnMouseDown()
 	{
-		if (gameObject.tag == "MoveTool" && manager.selectedTool != gameObject)
-		{
-			SoundController._SC.PlayToolSelect();
-			manager.SelectCurrentTool(gameObject);
-		}
-	}
-
-	void LateUpdate()
-	{
-		if (manager.selectedTool == gameObject && gameObject.tag != "MoveTool")
-		{
-			manager.UnselectCurrentTool();
-			manager.CancelInvoke("EnableTool");
-		}
+		SoundController._SC.PlayToolSelect();
+		manager.SelectCurrentTool(gameObject);
 	}
 }

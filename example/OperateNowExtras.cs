@@ -36,7 +36,7 @@ public static partial class OperateNowScene
 
 	/// <summary>
 	/// A tab per designation (in the staff's order) and a group of cards under StaffTypes at the same
-	/// index; a card costs 20 cash per point of skills, dedication and empathy.
+	/// index; a card costs 25 cash per point of skills, dedication and empathy.
 	/// </summary>
 	static GameObject BuildStaffCollection(GameObject canvas, DataTypes data)
 	{
@@ -70,7 +70,7 @@ public static partial class OperateNowScene
 			GameObject card = Kit.Image("Staff" + s.StaffID, group, -300f + 150f * group.transform.childCount).gameObject;
 			Staff_StaffCollection ssc = Kit.Add<Staff_StaffCollection>(card);
 			ssc.staff_id = s.StaffID;
-			ssc.buyCost = 20 * (s.skills + s.dedication + s.empathy);
+			ssc.buyCost = 25 * (s.skills + s.dedication + s.empathy);
 			Kit.Add<Button>(card).onClick.AddPersistentListener(ssc, "ClickStaff");
 			Kit.Image("Lock", card);
 			Kit.Text("Energy", card, "", 0f, -60f);
@@ -217,7 +217,6 @@ public static partial class OperateNowScene
 	/// <summary>Pan and zoom on the camera, the helicopter, two anchored objects and the screen-wide background.</summary>
 	static void BuildView(Camera camera)
 	{
-		Kit.Add<MoveCamera>(camera.gameObject).myCamera = camera;
 		TouchInputTest touch = Kit.Add<TouchInputTest>(camera.gameObject);
 		touch.cameraGO = camera.gameObject;
 		touch.divideFactor = 20f;

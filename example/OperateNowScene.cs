@@ -285,14 +285,14 @@ public static partial class OperateNowScene
 		{
 			NewStaff(root, 1, "Nurse1", "Anna Reed", "Nurse", true, 4, 3, 5),
 			NewStaff(root, 2, "Doctor1", "Ben Carter", "Doctor", true, 5, 4, 3),
-			NewStaff(root, 3, "Surgeon1", "Clara Voss", "Surgeon", true, 6, 5, 4),
-			NewStaff(root, 4, "Nurse2", "Dora Lane", "Nurse", true, 3, 5, 6),
+			NewStaff(root, 3, "Surgeon1", "Clara Voss", "Surgeon", true, 5, 5, 5),
+			NewStaff(root, 4, "Nurse2", "Dora Lane", "Nurse", true, 3, 5, 5),
 			NewStaff(root, 5, "Doctor2", "Eric Hale", "Doctor", true, 4, 4, 4),
-			NewStaff(root, 6, "Nurse3", "Fay Moss", "Nurse", false, 5, 5, 5),
-			NewStaff(root, 7, "Doctor3", "Gus Pike", "Doctor", false, 6, 4, 5),
-			NewStaff(root, 8, "Surgeon2", "Hana Rudd", "Surgeon", false, 7, 6, 5),
-			NewStaff(root, 9, "Nurse4", "Ida Stone", "Nurse", false, 6, 6, 6),
-			NewStaff(root, 10, "Doctor4", "Jon Wells", "Doctor", false, 7, 7, 6),
+			NewStaff(root, 6, "Nurse3", "Fay Moss", "Nurse", false, 4, 4, 4),
+			NewStaff(root, 7, "Doctor3", "Gus Pike", "Doctor", false, 5, 4, 5),
+			NewStaff(root, 8, "Surgeon2", "Hana Rudd", "Surgeon", false, 5, 5, 5),
+			NewStaff(root, 9, "Nurse4", "Ida Stone", "Nurse", false, 5, 5, 4),
+			NewStaff(root, 10, "Doctor4", "Jon Wells", "Doctor", false, 5, 5, 5),
 		};
 	}
 

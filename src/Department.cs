@@ -462,8 +462,8 @@ public class Department : MonoBehaviour {
 
     void Update()
     {
-		// TimeController.deltaTime is read and then timeAfterLastRun is zeroed, so each department
-		// run resets it.
+		// TimeController.deltaTime is read and then timeAfterLastRun is zeroed; TimeController holds
+		// the time away for every reader of that frame.
 		float time = TimeController.deltaTime;
 		TimeController.timeAfterLastRun = 0f;					
 		

@@ -168,7 +168,7 @@ public class SelectionManager : MonoBehaviour {
 		//If department is working on a task then change the staff state to working
 		if (Dept.taskId != 0) {
 			Task _task = DataTypes._dataTypes.GetTask (Dept.taskId);
-			if (_task != null) {
+			if (_task != null && _task.Status != 2) {
 				_task.ChangeStatus (TaskState.working);
 			}
 		}

@@ -123,8 +123,8 @@ public class Staff : MonoBehaviour
     private void Update()
     {
         float deltaTime = TimeController.deltaTime;
-        // Every staff clears this shared counter each frame, so no other script can read it after
-        // this frame's staff Update has run.
+        // Every staff clears this shared counter each frame; TimeController still hands the time
+        // away to every other reader of this frame.
         TimeController.timeAfterLastRun = 0d;
 
         if (IsAssigned)

@@ -125,7 +125,6 @@ public class TaskManager : MonoBehaviour
     {
         GameObject task_go = Instantiate(TheTask, TaskPopup_1.transform.GetChild(0));
         task_go.transform.localScale = Vector3.one;
-        task_go.transform.SetAsFirstSibling();
         return task_go;
     }
 

@@ -222,9 +222,8 @@ public class TopBar : MonoBehaviour
 
     bool CheckForMaxLevel()
     {
-        // Uses <=, so levelNo equal to the table length still passes while indexing past the last
-        // target.
-        if(levelNo <= TARGET_FOR_EACH_LEVEL.Length)
+        // The table's last level is the last one reached, so the level after it is never indexed.
+        if(levelNo < TARGET_FOR_EACH_LEVEL.Length - 1)
         {
             return true;
         }

@@ -111,12 +111,15 @@ public class HospitalTests
 			new[] { Text("Canvas/TopBar/Cash"), Text("Canvas/TopBar/Hearts"), Text("Canvas/TopBar/Patients"), Text("Canvas/TopBar/Level") });
 	}
 
-	// J2 rests on TimeController: the seconds between the last save and the next start count down a timer.
+	// J2 rests on TimeController: the seconds between the last save and the next start count down every timer,
+	// the construction's as well as the next task's; and a load keeps the saved order of the tasks.
 	[Fact]
-	public void TimeAwayCountsDownTheNextTaskTimer()
+	public void TimeAwayCountsDownEveryTimerAndTheTasksComeBackInOrder()
 	{
 		string folder = Play.NewFolder();
-		Play.Hospital(folder);
+		Host host = Play.Hospital(folder);
+		Ok(host, "wait 602");
+		Build(host);
 		string path = Path.Combine(folder, "Config.dat");
 		XmlDocument save = new XmlDocument();
 		save.Load(path);
@@ -126,6 +129,9 @@ public class HospitalTests
 
 		Play.Hospital(folder);
 		Assert.InRange(TaskManager._taskManager.timeForNextTask, 290f, 300f);
+		Assert.True(Dept("Theatre").IsActive);
+		Assert.False(Active("Hospital/Theatre/Door"));
+		Assert.Equal(new[] { 1, 2, 2 }, new[] { TaskAt(0).taskID, TaskAt(0).Status, TaskAt(1).taskID });
 	}
 
 	[Fact]
@@ -233,6 +239,20 @@ public class HospitalTests
 		Assert.Equal("0", Text("Canvas/TaskIcon/Count"));
 		Assert.Equal(0, EngineHost.Find(Bar + "Tasks").transform.childCount);
 		Assert.Equal(0, theatre.taskId);
+	}
+
+	// J10 on a department whose task is complete and unclaimed: the task stays complete.
+	[Fact]
+	public void StaffingADepartmentKeepsItsCompleteTaskComplete()
+	{
+		Host host = FirstTask();
+		Build(host);
+		SpeedUpTheatre(host);
+		Ok(host, "click Canvas/AssignStaffIcon", "tap Hospital/Theatre", "click Hospital/Theatre/UI/Staff/Holder1",
+			"click Hospital/Theatre/UI/AvailableStaff/List/Surgeon1", "click Canvas/AssignStaffIcon");
+		Assert.Equal(2, TaskAt(0).Status);
+		Open(host, 0);
+		Assert.True(Interactable(Claim));
 	}
 
 	[Fact]
@@ -397,6 +417,7 @@ public class HospitalTests
 		Assert.True(Active("Canvas/TaskIcon"));
 		Assert.Equal(Vector2.zero, (Vector2)Camera.main.transform.position);
 
+		Assert.StartsWith("refused", host.Run("click Hospital/Ward/UI/Alert/Icon"));
 		Ok(host, "click Hospital/RestRoom/UI/Alert/Icon");
 		Assert.True(sel.isAssignStaff && Active("Canvas/AssignStaffIcon/Pressed") && Active("Hospital/RestRoom/UI/Staff"));
 		Assert.Same(Dept("RestRoom"), sel.Dept);
@@ -444,6 +465,8 @@ public class HospitalTests
 		Host host = Play.Hospital();
 		Ok(host, "tap Hospital/Theatre");
 		Assert.False(Active("Hospital/Theatre/UI/General"));
+		Ok(host, "tap Hospital/Emergency", "click " + Emergency + "General/Cancel");
+		Assert.False(Active(Emergency + "General"));
 		Ok(host, "tap Hospital/Emergency");
 		Assert.True(Active(Emergency + "General"));
 		Assert.False(Active(Emergency + "Alert") || Active(Emergency + "General/Speedup") || Active(Emergency + "General/Upgrade"));

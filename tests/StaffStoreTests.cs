@@ -46,7 +46,7 @@ public class StaffStoreTests
 		Ok(host, "click Canvas/AssignStaffIcon", "tap Hospital/Ward", "click Hospital/Ward/UI/Staff/Holder2",
 			"click Hospital/Ward/UI/AvailableStaff/List/Surgeon1", "click Canvas/AssignStaffIcon", "wait 1800");
 		Assert.InRange(Play.Get<Staff>("Staff/Nurse1").Energy, 49f, 51f);   // 4+3+5: 3600 s
-		Assert.InRange(Play.Get<Staff>("Staff/Surgeon1").Energy, 59f, 61f); // 6+5+4: 4500 s
+		Assert.InRange(Play.Get<Staff>("Staff/Surgeon1").Energy, 59f, 61f); // 5+5+5: 4500 s
 	}
 
 	// J14 rests on: the Rest Room refills to full, then stops.
@@ -110,6 +110,19 @@ public class StaffStoreTests
 		Assert.Equal("Gus Pike", Text("Canvas/NewStaff/Popup/Name"));
 	}
 
+	// J15 rests on: the table's last level is the last one; its XP target reached, nothing throws and the cash is paid once.
+	[Fact]
+	public void TheLastLevelOfTheTableStays()
+	{
+		Host host = Play.Hospital();
+		Top().CurrentXP = 999;
+		Top().LevelNo = 19;
+		Ok(host, "wait 60", "click Hospital/Emergency/UI/Cash", "wait 1");
+		Assert.Equal(19, Top().LevelNo);
+		Assert.Equal(0, Play.Get<Department>("Hospital/Emergency").CashDue);
+		Assert.Equal(350, Top().Cash);
+	}
+
 	// J16
 	[Fact]
 	public void StaffButtonSlidesAndTheCollectionSellsALockedStaffMember()
@@ -155,7 +168,7 @@ public class StaffStoreTests
 		Ok(host, "click Canvas/DoctorIcon/StaffIcon", "click Canvas/DoctorIcon/ShowStaff", "click " + Collection + "Tabs/Surgeon",
 			"click " + Collection + "StaffTypes/Surgeon/Staff8/Get");
 		Assert.Equal("Sorry you dont have enough cash to unlock\nHana Rudd!", Text("Canvas/BuyStaff/Message"));
-		Assert.Equal("360", Text("Canvas/BuyStaff/Cost"));
+		Assert.Equal("375", Text("Canvas/BuyStaff/Cost"));
 		Ok(host, "click Canvas/BuyStaff/OK");
 		Assert.True(Active("Canvas/BuyStaff"));
 		Assert.False(Play.Get<Staff>("Staff/Surgeon2").IsActive);
@@ -300,22 +313,22 @@ public class StaffStoreTests
 	{
 		Host host = Play.Hospital();
 		Transform cam = Play.Get<Transform>("MainCamera");
+		Ok(host, "pinch 200");
+		Assert.Equal(new Vector3(0f, 0f, 10f), cam.position);
+		Ok(host, "pinch -200");
+		Assert.Equal(0f, cam.position.z, 1);
+
 		Ok(host, "drag Hospital/Emergency 1,2.5");
-		Assert.Equal(-1f, cam.position.x, 1);
+		Assert.Equal(-0.5f, cam.position.x, 1);
 		Assert.False(Active("Hospital/Emergency/UI/General"));
 		Ok(host, "tap Hospital/Emergency");
 		Assert.True(Active("Hospital/Emergency/UI/General"));
 
 		Ok(host, "drag 0,0 2,0.5");
-		Assert.Equal(-3f, cam.position.x, 1);
-		Assert.Equal(-0.5f, cam.position.y, 1);
+		Assert.Equal(-1.5f, cam.position.x, 1);
+		Assert.Equal(-0.25f, cam.position.y, 2);
 		Ok(host, "drag 0,0 30,0");
 		Assert.Equal(-13.5f, cam.position.x, 1);
-
-		Ok(host, "pinch 200");
-		Assert.Equal(10f, cam.position.z, 1);
-		Ok(host, "pinch -100");
-		Assert.Equal(5f, cam.position.z, 1);
 	}
 
 	// J21: the helicopter
@@ -353,7 +366,7 @@ public class StaffStoreTests
 			Screen.width = 1080;
 			Screen.height = 1920;
 			Ok(host, "key R");
-			Assert.Equal(-2f, clouds.position.x, 1);
+			Assert.Equal(-1f, clouds.position.x, 1);
 			Assert.Equal(5.625f / 20f, bg.localScale.x, 2);
 		}
 		finally

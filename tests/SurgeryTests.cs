@@ -78,30 +78,29 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J24_PressingTheCurrentToolPressesItAndTheEndOfItsStepReleasesIt()
+	public void J24_PressingAToolPressesItAndReleasesTheOneBefore()
 	{
 		Host host = Surgery("SkinSurgery");
 		Ok(host, "wait 0.5");
 		Assert.NotEqual(1f, EngineHost.Find("Tools/Scalpel").transform.localScale.x);
 
-		// Tools that are not yet in turn do nothing.
-		Ok(host, "tap Tools/Laser", "tap Tools/Needle");
-		Assert.True(Shown("Tools/Laser"));
-		Assert.False(Active("Tools/Laser/Pressed"));
+		// A tool not yet in turn is pressed, but its step does not begin.
+		Ok(host, "tap Tools/Needle");
+		Assert.True(Active("Tools/Needle/Pressed"));
 		Assert.False(Active("Stage2/Stitches"));
 
 		Ok(host, "tap Tools/Scalpel");
 		Assert.False(Shown("Tools/Scalpel"));
 		Assert.True(Active("Tools/Scalpel/Pressed"));
+		Assert.True(Shown("Tools/Needle"));
+		Assert.False(Active("Tools/Needle/Pressed"));
 		Ok(host, "drag 3.5,0 -8,0");
 		Assert.True(Fill() > 0.9f);
 		Ok(host, "wait 3");
-		Assert.True(Shown("Tools/Scalpel"));
-		Assert.False(Active("Tools/Scalpel/Pressed"));
 		Assert.Equal(6f, At("ProgressBar").y, 2);
 		Assert.Equal(0f, Fill());
 
-		// The release does not enable another tool.
+		// The step's end enables the next tool once.
 		Ok(host, "wait 2");
 		Assert.Equal("Laser", Current());
 		Assert.Equal(2, Play.Get<ToolsManager>("Tools").tool_no);

@@ -34,6 +34,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime => Engine.deltaTime;
+		public static int frameCount => Engine.frameCount;
 	}
 
 	/// <summary>Kept in PlayerPrefs.txt in EngineHost.SaveFolder, written on every change and read by EngineHost.Reset.</summary>
