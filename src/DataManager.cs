@@ -94,7 +94,9 @@ public class DataManager :MonoBehaviour {
 				else if (node.Name == "Staff") {
 					int id = int.Parse(node.GetAttribute("StaffID"));
 					Staff staff = DataTypes._dataTypes.GetStaff(id);
-					staff.LoadStaff (node);
+					// A staff ID that the scene doesn't hold is skipped.
+					if (staff != null)
+						staff.LoadStaff (node);
 				}
 				//Task Element
 				else if (node.Name == "Task") {

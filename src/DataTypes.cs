@@ -29,14 +29,14 @@ public class DataTypes : MonoBehaviour {
 	{
 		// An id of 0 means no department and returns null.
 		if (id != 0) {
+			thisDept = null;
 			for (int i = 0; i < depts.Length; i++) {
 				if (depts [i].DeptID == id) {
 					thisDept = depts[i];
 					break;
 				}
 			}
-			// When nothing matches, this returns the department found by the previous call, not
-			// null.
+			// When nothing matches, this returns null.
 			return thisDept;
 		} else {
 			thisDept = null;
@@ -46,19 +46,20 @@ public class DataTypes : MonoBehaviour {
 
 	public Staff GetStaff(int id)
 	{
+		thisStaff = null;
 		for (int i = 0; i < staff.Length; i++) {
 			if (staff [i].StaffID == id) {
 				thisStaff = staff[i];
 				break;
 			}
 		}
-		// When nothing matches, this returns the previous result, which is null only if no earlier
-		// lookup succeeded.
+		// When nothing matches, this returns null.
 		return thisStaff;
 	}
 
 	public Task GetTask(int id)
 	{
+		thisTask = null;
 		foreach (Transform _task in AllTasks) {
 			Task _t = _task.GetComponent<Task>();
 			if (_t.taskID == id) {
@@ -66,7 +67,7 @@ public class DataTypes : MonoBehaviour {
 				break;  
 			}
 		}
-		// A missing id also returns the previous task.
+		// A missing id returns null.
 		return thisTask;
 	}
 	#endregion

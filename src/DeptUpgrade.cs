@@ -22,15 +22,16 @@ public class DeptUpgrade : MonoBehaviour {
 		bed_to.text =  (wardDept.BedCapacity + 10).ToString();
 
 		time_from.text =   Numbers.SecToString ( Mathf.CeilToInt(wardDept.TotalGeneralTime) );
-		// For example, a 120 s cycle becomes 90 s. Nothing here keeps it above zero.
-		time_to.text = Numbers.SecToString ( Mathf.CeilToInt(wardDept.TotalGeneralTime - 30) );
+		// For example, a 120 s cycle becomes 90 s; a cycle of 30 s or less stays as it is.
+		time_to.text = Numbers.SecToString ( Mathf.CeilToInt(wardDept.TotalGeneralTime > 30 ? wardDept.TotalGeneralTime - 30 : wardDept.TotalGeneralTime) );
 	}
 	
 	public void UpgradeButton () {
 
 		// The new bed count is parsed back from the preview text, so OnEnable must run first.
 		wardDept.BedCapacity =  int.Parse(bed_to.text);
-		wardDept.TotalGeneralTime = wardDept.TotalGeneralTime - 30;
+		if (wardDept.TotalGeneralTime > 30)
+			wardDept.TotalGeneralTime = wardDept.TotalGeneralTime - 30;
 
 		// The charge is twice upgrade_cost, and cash isn't checked first.
 		TopBar._topBar.DecreaseCash(upgrade_cost * 2);

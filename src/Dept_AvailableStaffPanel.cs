@@ -27,10 +27,11 @@ public class Dept_AvailableStaffPanel : MonoBehaviour {
 
 		GetStaff();
 
-		// Staff who are locked, already assigned or on a task are hidden.
-		if(staffScript.IsActive == false || staffScript.IsAssigned == true || staffScript.isAssignedToTask == true)
+		// Empty rows and staff who are locked, already assigned or on a task are hidden.
+		if(staffScript == null || staffScript.IsActive == false || staffScript.IsAssigned == true || staffScript.isAssignedToTask == true)
         {
             gameObject.SetActive(false);
+            return;
         }
 
 		// The break room lists only staff below 100 energy.

@@ -75,7 +75,11 @@ public class MyDrawStitch : MonoBehaviour
 					// started on.
 					if ((!line && !canDraw) || startCollider == endCollider || endCollider == null)
 					{	
-						Destroy(line);
+						// The stroke's object and its material go with it.
+						if (line) {
+							Destroy(line.material);
+							Destroy(line.gameObject);
+						}
 						_CrossTick.EnableCross();
 
 					}else if(line){

@@ -89,8 +89,8 @@ public class SelectionManager : MonoBehaviour {
 			DisablePrevDeptPanel ();
 			EnablePrevDeptUI ();
 			Dept = this_dept;
-			DeptGeneralPanel = generalPanel;
 		}
+		DeptGeneralPanel = generalPanel;
 		DeptGeneralPanel.SetActive (true);
 	}
 
@@ -100,8 +100,8 @@ public class SelectionManager : MonoBehaviour {
 			DisablePrevDeptPanel ();
 			EnablePrevDeptUI ();
 			Dept = dept;
-			DeptStaffPanel = staffPanel;
 		}
+		DeptStaffPanel = staffPanel;
 		DeptStaffPanel.SetActive (true);
 	}
 	#endregion

@@ -37,8 +37,9 @@ public class StaffCollectionPopup : MonoBehaviour
         }
         else
         {
-            // On first use the tab stays interactable because no earlier tab exists yet.
+            // On first use the tab is locked as well, so it cannot be clicked twice.
             prevTab = tab;
+            prevTab.GetComponent<Button>().interactable = false;
             OpenStaffType(tab.transform.GetSiblingIndex());
         }
     }

@@ -20,8 +20,8 @@ public class Store : MonoBehaviour {
 		ConsoliAds.RewardedVideoCompleted -= RewardStatus;
 	}
 	/// <summary>
-	/// The selected tab's highlight child is turned on; after the first selection that tab's button
-	/// is made non-interactive so it cannot be tapped again.
+	/// The selected tab's highlight child is turned on and its button is made non-interactive so
+	/// it cannot be tapped again.
 	/// </summary>
 	public void ClickTab(GameObject tab)
 	{
@@ -37,6 +37,7 @@ public class Store : MonoBehaviour {
 			OpenSubStore (tab.transform.GetSiblingIndex());
 		} else {
 			prevTab = tab;
+			prevTab.GetComponent<Button> ().interactable = false;
 			OpenSubStore (tab.transform.GetSiblingIndex());
 		}
 	}

@@ -499,8 +499,8 @@ public class TaskManager : MonoBehaviour
         for (int i = 0; i < staffArray.Length; i++)
         {
             // Staff are listed only if they match the slot's designation, are active, are not
-            // already assigned and have at least 20 energy.
-            if (staffArray[i].Designation == SelectedTask.StaffReqType[holderNo] && staffArray[i].IsActive && !staffArray[i].IsAssigned && staffArray[i].Energy >= 20)
+            // already assigned or placed on a task and have at least 20 energy.
+            if (staffArray[i].Designation == SelectedTask.StaffReqType[holderNo] && staffArray[i].IsActive && !staffArray[i].IsAssigned && !staffArray[i].isAssignedToTask && staffArray[i].Energy >= 20)
             {
                 GameObject staff_go = Instantiate(staffIcon, availableStaffHolder);
                 staff_go.transform.localScale = Vector3.one;
@@ -540,6 +540,7 @@ public class TaskManager : MonoBehaviour
         SelectedTask.StaffAssignedID[_task_CurrentHolder.holderNo] = 0;
         SelectedTask.CurrentAssignedStaff--;
         CheckStaffReq(SelectedTask);
+        SetTaskButton();
 
         DataManager._dataManager.SaveGame();
     }
@@ -735,7 +736,7 @@ public class TaskManager : MonoBehaviour
             CreateTask(DataTypes._dataTypes.TheTasks[currTaskIndex]);
             currTaskIndex++;
 
-            canCreateTasks = true;
+            canCreateTasks = TaskCount < 4;
             DataManager._dataManager.SaveGame();
         }
         else
@@ -749,7 +750,7 @@ public class TaskManager : MonoBehaviour
     {
         // The countdown runs only while canCreateTasks is true. At zero it turns creation off,
         // resets the wait to 600 seconds and creates the task 2 seconds later. GenerateTask turns
-        // creation back on, so one expiry produces one task.
+        // creation back on below 4 tasks, so one expiry produces one task.
         float deltaT = TimeController.deltaTime;
 
         if (canCreateTasks)

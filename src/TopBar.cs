@@ -61,6 +61,8 @@ public class TopBar : MonoBehaviour
     public static TopBar _topBar;
     int Now;
     int To;
+    int HeartsNow;
+    int HeartsTo;
     float fillValue;
 
     public int Cash
@@ -120,17 +122,17 @@ public class TopBar : MonoBehaviour
 
     public void IncreaseHearts(int heartReward)
     {
-        // Now and To are shared with HeartAnimation and CashAnimation, so overlapping rewards make
-        // them count from the latest values.
-        Now = Hearts;
-        To = Hearts + heartReward;
+        // The hearts count up with their own HeartsNow and HeartsTo, apart from the cash's Now and
+        // To.
+        HeartsNow = Hearts;
+        HeartsTo = Hearts + heartReward;
         // The real total is set at once; the label is then counted up from the old value by
         // HeartAnimation.
-        Hearts = To;
+        Hearts = HeartsTo;
         StartCoroutine(IconAnimation(heartIcon));
 
-        // HeartAnimation stops only when Now equals To exactly, and CancelInvoke there also stops
-        // any running LevelBarAnimation.
+        // HeartAnimation stops when HeartsNow reaches HeartsTo, and cancels only itself, not a
+        // running LevelBarAnimation.
         InvokeRepeating("HeartAnimation", 0.1f, 0.01f);
     }
     public void DecreaseHearts(int heartCost)
@@ -144,8 +146,8 @@ public class TopBar : MonoBehaviour
         Cash = To;
         StartCoroutine(IconAnimation(cashIcon));
 
-        // CashAnimation ticks 15 times and then shows the real Cash, so rewards over 15 jump at
-        // the end.
+        // CashAnimation ticks up to 15 times, not past the reward, and then shows the real Cash,
+        // so rewards over 15 jump at the end.
         StartCoroutine(CashAnimation());
     }
     public void DecreaseCash(int cashCost)
@@ -160,7 +162,8 @@ public class TopBar : MonoBehaviour
 
     public void IncreaseLevel(int levelReward)
     {
-        LevelNo += levelReward;
+        // The table's last level is the last one reached.
+        LevelNo = Mathf.Min(LevelNo + levelReward, TARGET_FOR_EACH_LEVEL.Length - 1);
     }
 
     /// <summary>
@@ -333,7 +336,7 @@ public class TopBar : MonoBehaviour
 
     IEnumerator CashAnimation()
     {
-        for (int i = 0; i < 15; i++)
+        for (int i = 0; i < 15 && Now < To; i++)
         {
             Now++;
             cash_txt.text = Now.ToString();
@@ -344,11 +347,11 @@ public class TopBar : MonoBehaviour
     }
     void HeartAnimation()
     {
-        Now++;
-        hearts_txt.text = Now.ToString();
-        if (Now == To)
+        HeartsNow = Mathf.Min(HeartsNow + 1, HeartsTo);
+        hearts_txt.text = HeartsNow.ToString();
+        if (HeartsNow == HeartsTo)
         {
-            CancelInvoke();
+            CancelInvoke("HeartAnimation");
         }
     }
     void LevelBarAnimation()
@@ -359,7 +362,7 @@ public class TopBar : MonoBehaviour
         if (level_bar.fillAmount >= fillValue)
         {
             level_bar.fillAmount = fillValue;
-            CancelInvoke();
+            CancelInvoke("LevelBarAnimation");
         }
     }
 

@@ -67,9 +67,9 @@ public class TouchInputTest : MonoBehaviour {
                        Mathf.Clamp( cameraGO.transform.position.y - (diffrencePos.y * slideSensitivity) , -7f , 7f ), 
                        cameraGO.transform.position.z); 
 
-                        // Moving the anchor each frame makes diffrencePos a per-frame delta
-                        // instead of a total.
-                        lastClickPos = currentClickPos;
+                        // The anchor is taken again from the moved camera, so diffrencePos is the
+                        // finger's move in the next frame and the scene stays under the finger.
+                        lastClickPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
                 }
                 
         }

@@ -316,7 +316,9 @@ public class HospitalTests
 
 		FillHolders(host);
 		Assert.True(Active(Info + "StaffReq/Status/Met"));
-		Ok(host, "click " + Start, "wait 1");
+		Ok(host, "click " + Holders + "Holder2", "wait 0.2", "click " + Holders + "Holder2/Options/Cross", "wait 0.3");
+		Assert.False(Interactable(Start));
+		Ok(host, "click " + Holders + "Holder2", "click Canvas/AssignStaffPopup/List/#0", "wait 0.3", "click " + Start, "wait 1");
 		Assert.True(Dept("Emergency").isTaskRunning);
 		Assert.True(Active(Emergency + "TaskTimer"));
 		Assert.True(Staff("Nurse2").IsAssigned && Staff("Doctor1").IsAssigned);
@@ -330,6 +332,26 @@ public class HospitalTests
 		Ok(host, "click " + Claim, "wait 1");
 		Assert.False(Staff("Nurse2").IsAssigned || Staff("Nurse2").isAssignedToTask || Staff("Doctor1").IsAssigned);
 		Assert.Equal(450, Top.Cash);
+	}
+
+	// J8: a doctor placed in one slot is not listed for the task's other Doctor slot ("Blood Tests").
+	[Fact]
+	public void StaffPlacedOnATaskAreNotListedAgain()
+	{
+		string folder = Play.NewFolder();
+		FirstTask(folder);
+		string path = Path.Combine(folder, "Config.dat");
+		XmlDocument save = new XmlDocument();
+		save.Load(path);
+		((XmlElement)save.DocumentElement.SelectSingleNode("TaskManager")).SetAttribute("currTaskIndex", "11");
+		save.Save(path);
+
+		Host host = Play.Hospital(folder);
+		Ok(host, "wait 602");
+		Open(host, 1);
+		Ok(host, "click " + Holders + "Holder1", "click Canvas/AssignStaffPopup/List/#0", "wait 0.3", "click " + Holders + "Holder2");
+		Assert.Equal("Doctor", Text("Canvas/AssignStaffPopup/Designation"));
+		Assert.Equal(0, EngineHost.Find("Canvas/AssignStaffPopup/List").transform.childCount);
 	}
 
 	// J8's rush takes its hearts and ends the department's task timer, not its cash cycle; J6's
@@ -432,10 +454,13 @@ public class HospitalTests
 		Assert.Equal(new[] { 50, 5 }, new[] { emergency.CashDue, emergency.XPDue });
 		Assert.True(Interactable(Emergency + "Cash"));
 		Assert.True(Play.Get<TweenScale>(Emergency + "Cash").enabled);
-		Ok(host, "click " + Emergency + "Cash", "wait 1");
+		// Hearts from a video while the level bar still fills: both count up to the end.
+		Ok(host, "click " + Emergency + "Cash", "click Canvas/StoreIcon", "click Canvas/Store/Video", "wait 1");
 		Assert.Equal(350, Top.Cash);
 		Assert.Equal("350", Text("Canvas/TopBar/Cash"));
 		Assert.Equal(5, Top.CurrentXP);
+		Assert.Equal(0.1f, Top.level_bar.fillAmount, 2);
+		Assert.Equal("12", Text("Canvas/TopBar/Hearts"));
 		Assert.Equal(0, emergency.CashDue);
 		Assert.False(Interactable(Emergency + "Cash"));
 		Assert.False(Play.Get<TweenScale>(Emergency + "Cash").enabled);
@@ -457,6 +482,14 @@ public class HospitalTests
 		Assert.Equal(100, Top.Cash);
 		Ok(host, "wait 150");
 		Assert.Equal(3, Top.PatientCount);
+
+		// A cycle of 30 s or less is not shortened any more.
+		string[] upgrade = { "click Hospital/Ward/UI/General/Upgrade", "click Canvas/DeptUpgradePopup/Upgrade" };
+		Ok(host, upgrade);
+		Ok(host, upgrade[0]);
+		Assert.Equal("30S", Text("Canvas/DeptUpgradePopup/TimeTo"));
+		Ok(host, upgrade[1]);
+		Assert.Equal(30f, ward.TotalGeneralTime);
 	}
 
 	[Fact]

@@ -236,8 +236,12 @@ public class StaffStoreTests
 		Assert.Equal(5, Top().Coffees);
 		Assert.Equal(3, Top().Hearts);
 
-		Ok(host, "click " + Store + "Video", "wait 1");
-		Assert.Equal("5", Text("Canvas/TopBar/Hearts"));
+		// A video right after a cash purchase: the cash label counts the cash, not the hearts.
+		Ok(host, "click " + Store + "Tabs/Cash", "click " + Store + "SubStores/Cash/Package1", "click " + Buy + "CanBuy/OK",
+			"click " + Store + "Video", "wait 0.1");
+		Assert.InRange(int.Parse(Text("Canvas/TopBar/Cash")), 700, 799);
+		Ok(host, "wait 1");
+		Assert.Equal("4", Text("Canvas/TopBar/Hearts"));
 		Ok(host, "click " + Store + "Cancel");
 		Assert.False(Active("Canvas/Store"));
 	}
@@ -319,14 +323,14 @@ public class StaffStoreTests
 		Assert.Equal(0f, cam.position.z, 1);
 
 		Ok(host, "drag Hospital/Emergency 1,2.5");
-		Assert.Equal(-0.5f, cam.position.x, 1);
+		Assert.Equal(-1f, cam.position.x, 1);
 		Assert.False(Active("Hospital/Emergency/UI/General"));
 		Ok(host, "tap Hospital/Emergency");
 		Assert.True(Active("Hospital/Emergency/UI/General"));
 
 		Ok(host, "drag 0,0 2,0.5");
-		Assert.Equal(-1.5f, cam.position.x, 1);
-		Assert.Equal(-0.25f, cam.position.y, 2);
+		Assert.Equal(-3f, cam.position.x, 1);
+		Assert.Equal(-0.5f, cam.position.y, 2);
 		Ok(host, "drag 0,0 30,0");
 		Assert.Equal(-13.5f, cam.position.x, 1);
 	}
@@ -366,7 +370,7 @@ public class StaffStoreTests
 			Screen.width = 1080;
 			Screen.height = 1920;
 			Ok(host, "key R");
-			Assert.Equal(-1f, clouds.position.x, 1);
+			Assert.Equal(-2f, clouds.position.x, 1);
 			Assert.Equal(5.625f / 20f, bg.localScale.x, 2);
 		}
 		finally
