@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Popup that trades hearts for cash, coffee or energy capsules; OpenPoup fills it in and Okay
+/// Popup that trades hearts for cash, coffee or energy capsules; OpenPopup fills it in and Okay
 /// completes the purchase.
 /// </summary>
 public class BuyHeartsPopup : MonoBehaviour {
@@ -31,7 +31,7 @@ public class BuyHeartsPopup : MonoBehaviour {
 	/// type must be "Cash", "Coffee" or "Drink"; any other string leaves heading and icons from the
 	/// previous opening.
 	/// </summary>
-	public void OpenPoup (string type, int _buy, int _cost) {
+	public void OpenPopup (string type, int _buy, int _cost) {
 
 		// Both notes are hidden first so only the one matching this type shows.
 		noteCoffee.SetActive(false);

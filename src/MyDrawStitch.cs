@@ -148,7 +148,7 @@ public class MyDrawStitch : MonoBehaviour
 		line.useWorldSpace = true;
 		if (!isFirstStitchDone)
 		{
-			_needleScript.DisbleHint();
+			_needleScript.DisableHint();
 			isFirstStitchDone = true;
 		}
 	}

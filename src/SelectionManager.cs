@@ -27,7 +27,7 @@ public class SelectionManager : MonoBehaviour {
 	private GameObject currentAvailablePanel;
 
 	private GameObject HolderDoneButton;
-	private bool isHolderCliked = false;
+	private bool isHolderClicked = false;
 	private Staff HolderStaff;
 	//MainCamera
 	public GameObject myCamera;
@@ -122,15 +122,15 @@ public class SelectionManager : MonoBehaviour {
 				DeptStaffHolder = holder.GetComponent<Dept_StaffHolder>();
 				// Closes tick and cross buttons left open on another holder when an empty one is
 				// tapped.
-				if (isHolderCliked == true) {
+				if (isHolderClicked == true) {
 					StartCoroutine (DisableHolderButtons ());
-					isHolderCliked = false;
+					isHolderClicked = false;
 				}
 			}
-			else if (isHolderCliked == false) {
+			else if (isHolderClicked == false) {
 				DeptStaffHolder = holder.GetComponent<Dept_StaffHolder> ();
 				HolderStaff = DeptStaffHolder.assignedStaff;
-				isHolderCliked = true;
+				isHolderClicked = true;
 				if (currentAvailablePanel != null) {
 					currentAvailablePanel.SetActive (false);
 				}
@@ -139,7 +139,7 @@ public class SelectionManager : MonoBehaviour {
 			}
 			else if(holder == DeptStaffHolder.gameObject){
 				StartCoroutine (DisableHolderButtons ());
-				isHolderCliked = false;
+				isHolderClicked = false;
 			}	
 		}
 	}
@@ -179,7 +179,7 @@ public class SelectionManager : MonoBehaviour {
 	public void UnAssignStaffFromDeptHolder()
 	{
 		SoundController._SC.UnassignStaff ();
-		isHolderCliked = false;
+		isHolderClicked = false;
 		//Change Department for staff
 		Dept.IsStaffEnergyZero = false;
 		Dept.CurrentStaff -= 1;
@@ -203,7 +203,7 @@ public class SelectionManager : MonoBehaviour {
 	//Staff Details Popup
 	public void OpenStaffDetails()
 	{
-		isHolderCliked = false;
+		isHolderClicked = false;
 		staffDetailedInfo = DeptStaffHolder.assignedStaff;
 		StaffDetailsPopup.SetActive (true);
 		StartCoroutine (DisableHolderButtons ());

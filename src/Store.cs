@@ -61,15 +61,15 @@ public class Store : MonoBehaviour {
 		if (packageNo == 1) {
 			// The arguments are the item type, the amount given and the price in hearts; for
 			// example, 100 cash costs 1 heart.
-			_buyHeartsPopup.OpenPoup ("Cash", 100, 1);
+			_buyHeartsPopup.OpenPopup ("Cash", 100, 1);
 		} else if (packageNo == 2) {
-			_buyHeartsPopup.OpenPoup ("Cash", 400, 3);
+			_buyHeartsPopup.OpenPopup ("Cash", 400, 3);
 		} else if (packageNo == 3) {
-			_buyHeartsPopup.OpenPoup ("Cash", 700, 5);
+			_buyHeartsPopup.OpenPopup ("Cash", 700, 5);
 		} else if (packageNo == 4) {
-			_buyHeartsPopup.OpenPoup ("Cash", 1000, 7);
+			_buyHeartsPopup.OpenPopup ("Cash", 1000, 7);
 		} else if (packageNo == 5) {
-			_buyHeartsPopup.OpenPoup ("Cash", 1500, 10);
+			_buyHeartsPopup.OpenPopup ("Cash", 1500, 10);
 		}
 	}
 
@@ -78,17 +78,17 @@ public class Store : MonoBehaviour {
 		SoundController._SC.ButtonTap ();
 		// Package numbers outside 1 to 6 open nothing.
 		if (packageNo == 1) {
-			_buyHeartsPopup.OpenPoup ("Coffee", 2, 4);
+			_buyHeartsPopup.OpenPopup ("Coffee", 2, 4);
 		} else if (packageNo == 2) {
-			_buyHeartsPopup.OpenPoup ("Coffee", 3, 5);
+			_buyHeartsPopup.OpenPopup ("Coffee", 3, 5);
 		} else if (packageNo == 3) {
-			_buyHeartsPopup.OpenPoup ("Coffee", 5, 10);
+			_buyHeartsPopup.OpenPopup ("Coffee", 5, 10);
 		} else if (packageNo == 4) {
-			_buyHeartsPopup.OpenPoup ("Drink", 2, 8);
+			_buyHeartsPopup.OpenPopup ("Drink", 2, 8);
 		} else if (packageNo == 5) {
-			_buyHeartsPopup.OpenPoup ("Drink", 8, 30);
+			_buyHeartsPopup.OpenPopup ("Drink", 8, 30);
 		} else if (packageNo == 6) {
-			_buyHeartsPopup.OpenPoup ("Drink", 10, 38);
+			_buyHeartsPopup.OpenPopup ("Drink", 10, 38);
 		}
 	}
 

@@ -235,7 +235,7 @@ public class TaskManager : MonoBehaviour
 
             cash_req_txt.text = _taskScript.CashReq.ToString();
 
-            ChechCashReq(_taskScript);
+            CheckCashReq(_taskScript);
         }
         else
         {
@@ -259,7 +259,7 @@ public class TaskManager : MonoBehaviour
         SetTaskButton();
     }
 
-    public void ChechCashReq(Task _taskScript)
+    public void CheckCashReq(Task _taskScript)
     {
         if (TopBar._topBar.Cash >= _taskScript.CashReq)
         {

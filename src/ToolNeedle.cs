@@ -24,7 +24,7 @@ public class ToolNeedle : MonoBehaviour {
 			if (this.gameObject.tag != "Untagged" && !isSelected) {
 				isSelected = true;
 				// Every 1.3 s the hints slide for 0.5 s, are hidden at 0.6 s, and then wait 0.7 s.
-				// This repeats until DisbleHint.
+				// This repeats until DisableHint.
 				InvokeRepeating ("ShowHint", 0.1f, 1.3f);
 			}
 		}
@@ -63,7 +63,7 @@ public class ToolNeedle : MonoBehaviour {
 		}
 	}
 
-	public void DisbleHint()
+	public void DisableHint()
 	{
 		// A cycle that is already running still finishes and hides its hints.
 		CancelInvoke ();
