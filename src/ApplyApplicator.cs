@@ -34,7 +34,7 @@ public class ApplyApplicator : MonoBehaviour {
             // bar only moves forward.
             collider.enabled = false;
             collision_no++;
-            _progressBar.FillBar((float)collision_no / (float)total_collision);
+            _progressBar.FillBar((float)collision_no / total_collision);
 
             // Completion fires only on an exact match, so total_collision must equal the number of
             // tagged colliders the applicator can reach.

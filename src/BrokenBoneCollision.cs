@@ -38,7 +38,7 @@ public class BrokenBoneCollision : MonoBehaviour {
 			gameObject.GetComponent<SpriteRenderer>().enabled = false;
 			gameObject.GetComponent<Collider2D>().enabled = false;
             _crosstick.EnableTick();
-            _progressBar.FillBar((float)collision_no / (float)total_bones);
+            _progressBar.FillBar((float)collision_no / total_bones);
 
             // The tray and bar go out and come back in, with delays of 1.5s for the tray and 0.5s
             // then 2s for the bar.

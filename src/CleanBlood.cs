@@ -32,7 +32,7 @@ public class CleanBlood : MonoBehaviour {
             // The touched collider is disabled so it counts only once toward total_collision.
             collider.enabled = false;
             collision_no++;
-            _progressBar.FillBar((float)collision_no / (float)total_collision);
+            _progressBar.FillBar((float)collision_no / total_collision);
 
             if (collision_no == total_collision)
             {

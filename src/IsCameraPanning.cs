@@ -26,7 +26,7 @@ public class IsCameraPanning : MonoBehaviour {
             firstDetectedTouch = Input.GetTouch(0);
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-                dragDistance = (Vector3)firstDetectedTouch.deltaPosition;
+                dragDistance = firstDetectedTouch.deltaPosition;
                 dragDistanceMag = dragDistance.magnitude;
 
                 // Drags of 0.5 pixels or less per frame count as jitter, and drags starting over

@@ -39,8 +39,8 @@ public class MyDrawStitch : MonoBehaviour
 	void GetWoundInformation(){
 		// The first two edge-collider points are taken as the wound's start and end in local
 		// space; lowerBound_x and upperBound_x assume start.x < end.x.
-		startPoint = (Vector2)wound.GetComponent<EdgeCollider2D>().points[0];
-		endPoint = (Vector2)wound.GetComponent<EdgeCollider2D>().points[1];
+		startPoint = wound.GetComponent<EdgeCollider2D>().points[0];
+		endPoint = wound.GetComponent<EdgeCollider2D>().points[1];
 		woundLength = Vector3.Distance(startPoint, endPoint);
 		lowerBound_x = startPoint.x;
 		upperBound_x = endPoint.x;

@@ -30,7 +30,7 @@ public class NewBoneCollision : MonoBehaviour {
 			this.gameObject.GetComponent<Collider2D>().enabled = false;
 			collider.enabled = false;
 			collision_no++;
-			_progressBar.FillBar((float)collision_no / (float)total_collisions);
+			_progressBar.FillBar((float)collision_no / total_collisions);
 			_crosstick.EnableTick();
 
 			if (collision_no == total_collisions)

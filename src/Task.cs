@@ -303,7 +303,7 @@ public class Task : MonoBehaviour
 			for (int i = 0; i < staffReqType.Length; i++) {
 				// Each attribute name carries its index, e.g. StaffType0, StaffType1. LoadTask
 				// recovers the index from the text after the name prefix.
-				task.SetAttribute ("StaffType" + Convert.ToString (i), staffReqType [i].ToString());
+				task.SetAttribute ("StaffType" + Convert.ToString (i), staffReqType [i]);
 			}
 			for (int i = 0; i < StaffAssignedID.Length; i++) {
 				task.SetAttribute ("StaffAssigned" + Convert.ToString (i), StaffAssignedID [i].ToString());
@@ -316,7 +316,7 @@ public class Task : MonoBehaviour
 		task.SetAttribute ("CashReq", CashReq.ToString());
 		task.SetAttribute ("isTakesTimes", isTakesTime.ToString());
 		task.SetAttribute ("TotalTimeToComplete", totalTimeToComplete.ToString());
-		task.SetAttribute ("SceneName", SceneName.ToString());
+		task.SetAttribute ("SceneName", SceneName);
 		task.SetAttribute ("Status", Status.ToString());
 
 		d.DocumentElement.AppendChild (task);

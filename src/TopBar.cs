@@ -54,7 +54,7 @@ public class TopBar : MonoBehaviour
             
             // Indexes the target table by the new level, so LevelNo must stay below the table
             // length or this throws.
-            level_bar.fillAmount = (float) currentXP / (float) TARGET_FOR_EACH_LEVEL[LevelNo];        
+            level_bar.fillAmount = (float) currentXP / TARGET_FOR_EACH_LEVEL[LevelNo];        
         }
     }
 
@@ -180,7 +180,7 @@ public class TopBar : MonoBehaviour
 //          Only if CurrentXp is less than the Target set fillValue in the bar
             if(CurrentXP < targetXp)
             {
-                fillValue = (float) CurrentXP / (float) targetXp; 
+                fillValue = (float) CurrentXP / targetXp; 
             }
 
 //          As soon as the CurrentXP is greater than or equal to Target XP
@@ -204,7 +204,7 @@ public class TopBar : MonoBehaviour
 
                 if (CheckForMaxLevel())
                 {
-                    fillValue = (float)CurrentXP / (float)TARGET_FOR_EACH_LEVEL[LevelNo];
+                    fillValue = (float)CurrentXP / TARGET_FOR_EACH_LEVEL[LevelNo];
                 }
             }
 
