@@ -16,8 +16,6 @@ public class DeptUpgrade : MonoBehaviour {
 	}
 
 	void OnEnable () {
-	  Department thisDept = SelectionManager._selectionManager.Dept; 
-
 		bed_from.text = wardDept.BedCapacity.ToString();
 		bed_to.text =  (wardDept.BedCapacity + 10).ToString();
 

@@ -17,8 +17,7 @@ public class RushTask : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        int rushCost = TaskManager._taskManager.SelectedTask.RushCost;
-        rushCost_txt.text = rushCost.ToString();
+        rushCost_txt.text = TaskManager._taskManager.SelectedTask.RushCost.ToString();
     }
 
     public void Rush()

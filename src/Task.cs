@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Xml;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -87,22 +87,15 @@ public class TouchInputTest : MonoBehaviour {
 
 
             // Find the position in the previous frame of each touch.
-            Vector2 touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
-            Vector2 touchOnePrevPos = touchOne.position - touchOne.deltaPosition;
-
-            this.touchZeroPrevPos = touchZeroPrevPos;
-            this.touchOnePrevPos = touchOnePrevPos;
+            touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
+            touchOnePrevPos = touchOne.position - touchOne.deltaPosition;
 
             // Find the magnitude of the vector (the distance) between the touches in each frame.
-            float prevTouchDeltaMag = (touchZeroPrevPos - touchOnePrevPos).magnitude;
-            float touchDeltaMag = (touchZero.position - touchOne.position).magnitude;
-
-            this.prevTouchDeltaMag = prevTouchDeltaMag;
-            this.touchDeltaMag = touchDeltaMag;
+            prevTouchDeltaMag = (touchZeroPrevPos - touchOnePrevPos).magnitude;
+            touchDeltaMag = (touchZero.position - touchOne.position).magnitude;
 
             // Find the difference in the distances between each frame.
-            float deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
-            this.deltaMagnitudeDiff = deltaMagnitudeDiff;
+            deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
 
 			// divideFactor converts pixel change into world units; if it is 0 the result is
 			// infinite or NaN.
