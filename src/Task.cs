@@ -221,7 +221,7 @@ public class Task : MonoBehaviour
 	{
 		// Writes the field directly, so the setter's status-2 display is skipped. "Assign Staff"
 		// uses the property to mark completion.
-		status = 1;
+		status = TaskState.working;
 		if (RequiredDept != null) {
 			RequiredDept.taskId = taskID;
 		}
@@ -265,7 +265,7 @@ public class Task : MonoBehaviour
 		float delta_t = TimeController.deltaTime;
 		TimeController.timeAfterLastRun = 0d;
 
-		if (Type == "Construct Department" && status == 1) {
+		if (Type == "Construct Department" && status == TaskState.working) {
 
 			// Progress is the share of time used. For example, 30 s left of 120 gives 1 − 0.25 =
 			// 0.75, shown as "75% Completed".
@@ -275,7 +275,7 @@ public class Task : MonoBehaviour
 
 		}
 
-		if (Type == "Self Surgery" && status == 1) {
+		if (Type == "Self Surgery" && status == TaskState.working) {
 
 			prog = 1f - (RequiredDept.TaskTimer / totalTimeToComplete);
 			progress_txt.text = Mathf.RoundToInt (prog * 100).ToString () + "% Completed";

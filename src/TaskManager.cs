@@ -361,7 +361,7 @@ public class TaskManager : MonoBehaviour
 
                     ButtonInteractability();
                 }
-                else if (status == 1)
+                else if (status == TaskState.working)
                 {
                     activeButton = taskButton.transform.GetChild(2).gameObject;
                     activeButton.GetComponent<Button>().interactable = false;
@@ -376,7 +376,7 @@ public class TaskManager : MonoBehaviour
             
             else if (SelectedTask.Type == "Assign Staff")
             {              
-                if (status == 0 || status == 1)
+                if (status == 0 || status == TaskState.working)
                 {
                     activeButton = taskButton.transform.GetChild(0).gameObject;
                     ButtonInteractability();
@@ -395,7 +395,7 @@ public class TaskManager : MonoBehaviour
                     activeButton = taskButton.transform.GetChild(0).gameObject;
                     ButtonInteractability();
                 }
-                else if (status == 1)
+                else if (status == TaskState.working)
                 {
                     activeButton = taskButton.transform.GetChild(1).gameObject;
                     activeButton.GetComponent<Button>().interactable = true;
@@ -409,7 +409,7 @@ public class TaskManager : MonoBehaviour
 
             else if (SelectedTask.Type == "Surgery")
             {
-                if (status == 0 || status == 1)
+                if (status == 0 || status == TaskState.working)
                 {
                     activeButton = taskButton.transform.GetChild(0).gameObject;
                     activeButton.GetComponent<Button>().interactable = true;
