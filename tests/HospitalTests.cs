@@ -7,7 +7,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// The start, saving and the hospital (J1 to J13; J9 is in SurgeryTests), played with the host's commands
+/// The start, saving and the hospital (a surgery task is in SurgeryTests), played with the host's commands
 /// on the example's "operateNow". Times: the first task comes 5 s after entering the hospital, the next
 /// ones at about 602, 1204 and 1806 s; Emergency (staffed) pays every 60 s, the Ward every 90 s.
 /// </summary>
@@ -56,7 +56,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J1_TheGameGoesFromTheSplashThroughTheMenuIntoTheHospitalWithItsMusic()
+	public void TheGameGoesFromTheSplashThroughTheMenuIntoTheHospitalWithItsMusic()
 	{
 		Host host = Play.NewGame();
 		Assert.Equal("Splash", host.SceneName);
@@ -70,9 +70,9 @@ public class HospitalTests
 		Assert.Same(Fade._Fade.gameObject, EngineHost.Find("Fade"));
 	}
 
-	// J2, and the round trip of every element: departments, staff, tasks, the task manager and the top bar.
+	// Loading, and the round trip of every element: departments, staff, tasks, the task manager and the top bar.
 	[Fact]
-	public void J2_ASecondStartWithTheSameFolderGoesOnWhereTheFirstStopped()
+	public void ASecondStartWithTheSameFolderGoesOnWhereTheFirstStopped()
 	{
 		string folder = Play.NewFolder();
 		Host host = FirstTask(folder);
@@ -111,7 +111,7 @@ public class HospitalTests
 			new[] { Text("Canvas/TopBar/Cash"), Text("Canvas/TopBar/Hearts"), Text("Canvas/TopBar/Patients"), Text("Canvas/TopBar/Level") });
 	}
 
-	// J2 rests on TimeController: the seconds between the last save and the next start count down every timer,
+	// Loading rests on TimeController: the seconds between the last save and the next start count down every timer,
 	// the construction's as well as the next task's; and a load keeps the saved order of the tasks.
 	[Fact]
 	public void TimeAwayCountsDownEveryTimerAndTheTasksComeBackInOrder()
@@ -135,7 +135,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J3_TasksComeFiveSecondsInThenEveryTenMinutesInOrderAtMostFour()
+	public void TasksComeFiveSecondsInThenEveryTenMinutesInOrderAtMostFour()
 	{
 		Host host = Play.Hospital();
 		Ok(host, "wait 3.9");
@@ -161,7 +161,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J4_TheTaskBarOpensAndClosesAndATaskShowsItsDetails()
+	public void TheTaskBarOpensAndClosesAndATaskShowsItsDetails()
 	{
 		Host host = FirstTask();
 		Ok(host, "click Canvas/TaskIcon", "wait 0.5");
@@ -185,7 +185,7 @@ public class HospitalTests
 		Assert.Equal(-245f, EngineHost.Find("Canvas/TaskPopup_1").transform.localPosition.x, 1);
 	}
 
-	// J4 rests on the three requirement checks: cash short, staff count not met, department not active.
+	// The task details rest on the three requirement checks: cash short, staff count not met, department not active.
 	[Fact]
 	public void AnUnmetRequirementLeavesTheTaskButtonNotInteractable()
 	{
@@ -211,7 +211,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J5_AConstructionTaskBuildsTheDepartmentAndIsClaimed()
+	public void AConstructionTaskBuildsTheDepartmentAndIsClaimed()
 	{
 		Host host = FirstTask();
 		Build(host);
@@ -241,7 +241,7 @@ public class HospitalTests
 		Assert.Equal(0, theatre.taskId);
 	}
 
-	// J10 on a department whose task is complete and unclaimed: the task stays complete.
+	// The assign-staff mode on a department whose task is complete and unclaimed: the task stays complete.
 	[Fact]
 	public void StaffingADepartmentKeepsItsCompleteTaskComplete()
 	{
@@ -256,7 +256,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J6_HeartsSpeedUpAConstruction()
+	public void HeartsSpeedUpAConstruction()
 	{
 		Host host = FirstTask();
 		Build(host);
@@ -272,7 +272,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J7_AnAssignStaffTaskCompletesWhenStartedAgainAfterStaffWereAssigned()
+	public void AnAssignStaffTaskCompletesWhenStartedAgainAfterStaffWereAssigned()
 	{
 		Host host = FirstTask();
 		Build(host);
@@ -297,7 +297,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J8_ASelfSurgeryRunsWithItsStaffAndClaimReleasesThem()
+	public void ASelfSurgeryRunsWithItsStaffAndClaimReleasesThem()
 	{
 		Host host = Play.Hospital();
 		Ok(host, "wait 602");
@@ -334,7 +334,7 @@ public class HospitalTests
 		Assert.Equal(450, Top.Cash);
 	}
 
-	// J8: a doctor placed in one slot is not listed for the task's other Doctor slot ("Blood Tests").
+	// A self surgery: a doctor placed in one slot is not listed for the task's other Doctor slot ("Blood Tests").
 	[Fact]
 	public void StaffPlacedOnATaskAreNotListedAgain()
 	{
@@ -354,8 +354,8 @@ public class HospitalTests
 		Assert.Equal(0, EngineHost.Find("Canvas/AssignStaffPopup/List").transform.childCount);
 	}
 
-	// J8's rush takes its hearts and ends the department's task timer, not its cash cycle; J6's
-	// speed-up then finds too few hearts and changes nothing.
+	// A self surgery's rush takes its hearts and ends the department's task timer, not its cash cycle;
+	// a construction's speed-up then finds too few hearts and changes nothing.
 	[Fact]
 	public void RushTakesItsHeartsAndASpeedupWithTooFewHeartsChangesNothing()
 	{
@@ -402,7 +402,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J10_TheAssignStaffModeFillsAndEmptiesADepartmentsHolders()
+	public void TheAssignStaffModeFillsAndEmptiesADepartmentsHolders()
 	{
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/AssignStaffIcon");
@@ -446,7 +446,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J11_AStaffedDepartmentEarnsEachCycleAndTheCashIsCollected()
+	public void AStaffedDepartmentEarnsEachCycleAndTheCashIsCollected()
 	{
 		Host host = Play.Hospital();
 		Ok(host, "wait 60");
@@ -467,7 +467,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J12_TheWardAddsAPatientEachCycleAndAnUpgradeShortensIt()
+	public void TheWardAddsAPatientEachCycleAndAnUpgradeShortensIt()
 	{
 		Host host = Play.Hospital();
 		Ok(host, "wait 90");
@@ -493,7 +493,7 @@ public class HospitalTests
 	}
 
 	[Fact]
-	public void J13_TappingADepartmentShowsItsPanelWithInfoAndCancel()
+	public void TappingADepartmentShowsItsPanelWithInfoAndCancel()
 	{
 		Host host = Play.Hospital();
 		Ok(host, "tap Hospital/Theatre");
@@ -512,7 +512,7 @@ public class HospitalTests
 		Assert.Null(SelectionManager._selectionManager.Dept);
 	}
 
-	// J5's claim pays XP; at the level's target the XP left over carries into the next level.
+	// A construction's claim pays XP; at the level's target the XP left over carries into the next level.
 	[Fact]
 	public void ClaimedXpOverTheTargetCarriesIntoTheNextLevel()
 	{

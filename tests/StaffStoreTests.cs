@@ -4,7 +4,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs J14 to J23: staff energy, levels, the staff collection and details, the store, the rate
+/// Staff energy, levels, the staff collection and details, the store, the rate
 /// popup, sound, the view, the layout helpers and the NGUI pieces, played with the host's commands.
 /// </summary>
 public class StaffStoreTests
@@ -19,7 +19,6 @@ public class StaffStoreTests
 		return Play.Get<TopBar>("Canvas/TopBar");
 	}
 
-	// J14
 	[Fact]
 	public void StaffEnergyDrainsAtWorkUntilTheDepartmentStopsAndAlerts()
 	{
@@ -38,7 +37,7 @@ public class StaffStoreTests
 		Assert.True(Play.Get<Image>("Hospital/Ward/UI/Alert/Icon").enabled);
 	}
 
-	// J14 rests on: the drain time is (skills + dedication + empathy) * 300 s.
+	// Staff energy rests on: the drain time is (skills + dedication + empathy) * 300 s.
 	[Fact]
 	public void DrainTimeGrowsWithSkillsDedicationAndEmpathy()
 	{
@@ -49,7 +48,7 @@ public class StaffStoreTests
 		Assert.InRange(Play.Get<Staff>("Staff/Surgeon1").Energy, 59f, 61f); // 5+5+5: 4500 s
 	}
 
-	// J14 rests on: the Rest Room refills to full, then stops.
+	// Staff energy rests on: the Rest Room refills to full, then stops.
 	[Fact]
 	public void RestRoomRefillsEnergyToFull()
 	{
@@ -68,7 +67,6 @@ public class StaffStoreTests
 		Assert.False(nurse.isUpdateEnergy);
 	}
 
-	// J15
 	[Fact]
 	public void XpFillsTheBarAndALevelUnlocksANurseShownInTheNewStaffPopup()
 	{
@@ -91,7 +89,7 @@ public class StaffStoreTests
 		Assert.Equal("Fay Moss", Text(Details + "Name"));
 	}
 
-	// J15 rests on: level 2 unlocks nobody, level 3 the first locked doctor (the Emergency's doctor gets a coffee on the way).
+	// Levels rest on: level 2 unlocks nobody, level 3 the first locked doctor (the Emergency's doctor gets a coffee on the way).
 	[Fact]
 	public void StaffUnlockedPerLevel()
 	{
@@ -110,7 +108,7 @@ public class StaffStoreTests
 		Assert.Equal("Gus Pike", Text("Canvas/NewStaff/Popup/Name"));
 	}
 
-	// J15 rests on: the table's last level is the last one; its XP target reached, nothing throws and the cash is paid once.
+	// Levels rest on: the table's last level is the last one; its XP target reached, nothing throws and the cash is paid once.
 	[Fact]
 	public void TheLastLevelOfTheTableStays()
 	{
@@ -123,7 +121,6 @@ public class StaffStoreTests
 		Assert.Equal(350, Top().Cash);
 	}
 
-	// J16
 	[Fact]
 	public void StaffButtonSlidesAndTheCollectionSellsALockedStaffMember()
 	{
@@ -160,7 +157,7 @@ public class StaffStoreTests
 		Assert.False(Play.Get<Image>("Canvas/DoctorIcon/ShowStaff").enabled);
 	}
 
-	// J16 rests on: a staff member dearer than the cash held is not sold.
+	// The staff collection rests on: a staff member dearer than the cash held is not sold.
 	[Fact]
 	public void StaffPurchaseRefusedForLackOfCash()
 	{
@@ -175,7 +172,6 @@ public class StaffStoreTests
 		Assert.Equal(300, Top().Cash);
 	}
 
-	// J17
 	[Fact]
 	public void StaffDetailsShowTheStaffAndACoffeeAddsFifty()
 	{
@@ -203,7 +199,7 @@ public class StaffStoreTests
 		Assert.Contains("not interactable", host.Run("click " + Details + "Drink"));
 	}
 
-	// J17 rests on: a coffee stops at 100 energy, and the button goes off with the last coffee.
+	// The staff details rest on: a coffee stops at 100 energy, and the button goes off with the last coffee.
 	[Fact]
 	public void CoffeeIsCappedAtHundred()
 	{
@@ -216,7 +212,6 @@ public class StaffStoreTests
 		Assert.Contains("not interactable", host.Run("click " + Details + "Coffee"));
 	}
 
-	// J18
 	[Fact]
 	public void StoreSellsCashAndCoffeeForHeartsAndAVideoGivesHearts()
 	{
@@ -246,7 +241,7 @@ public class StaffStoreTests
 		Assert.False(Active("Canvas/Store"));
 	}
 
-	// J18 rests on: a package dearer than the hearts held is refused.
+	// The store rests on: a package dearer than the hearts held is refused.
 	[Fact]
 	public void StorePurchaseRefusedForLackOfHearts()
 	{
@@ -260,7 +255,6 @@ public class StaffStoreTests
 		Assert.Equal(10, Top().Hearts);
 	}
 
-	// J19
 	[Fact]
 	public void RatePopupSlidesInAndLaterBringsItBack()
 	{
@@ -276,7 +270,7 @@ public class StaffStoreTests
 		Assert.Equal(0f, popup.localPosition.y, 1);
 	}
 
-	// J19 rests on: once rated, the popup never comes back, not even after a restart.
+	// The rate popup rests on: once rated, the popup never comes back, not even after a restart.
 	[Fact]
 	public void RatedGameNeverShowsThePopupAgain()
 	{
@@ -289,7 +283,6 @@ public class StaffStoreTests
 		Assert.Equal(1000f, Play.Get<Transform>("Canvas/RatePopup").localPosition.y);
 	}
 
-	// J20
 	[Fact]
 	public void MusicButtonTurnsMusicOffAndOnAndTheSettingIsKept()
 	{
@@ -311,7 +304,6 @@ public class StaffStoreTests
 		Assert.Contains("silent", host.Show("SoundController/bgMusic"));
 	}
 
-	// J21
 	[Fact]
 	public void PanNotTakenAsATapDragPansWithinBoundsAndPinchZooms()
 	{
@@ -335,7 +327,6 @@ public class StaffStoreTests
 		Assert.Equal(-13.5f, cam.position.x, 1);
 	}
 
-	// J21: the helicopter
 	[Fact]
 	public void HelicopterFliesAcrossEveryTwentyFiveSeconds()
 	{
@@ -349,7 +340,6 @@ public class StaffStoreTests
 		Assert.Equal(x, heli.localPosition.x, 1);
 	}
 
-	// J22
 	[Fact]
 	public void AnchorsAndBackgroundFollowTheScreenAgainOnR()
 	{
@@ -380,7 +370,6 @@ public class StaffStoreTests
 		}
 	}
 
-	// J23
 	[Fact]
 	public void SettingsPanelOpensClosesAndPicksTheLanguage()
 	{

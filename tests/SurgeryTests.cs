@@ -3,7 +3,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// The surgeries (J24 to J29) and the way back to the hospital (J9), played with the host's commands on
+/// The surgeries and the way back to the hospital, played with the host's commands on
 /// the example's "SkinSurgery" and "BoneSurgery" (loaded directly once the menu holds the kept Fade and
 /// SoundController, except in the round trip from the hospital).
 /// </summary>
@@ -43,7 +43,7 @@ public class SurgeryTests
 	static float Fill() { return Play.Get<ProgressBar>("ProgressBar").fill.fillAmount; }
 	static Vector3 At(string path) { return EngineHost.Find(path).transform.position; }
 
-	// J20: outside the hospital the music button plays the game music.
+	// Sound: outside the hospital the music button plays the game music.
 	[Fact]
 	public void MusicButtonInASurgeryTurnsTheGameMusicOffAndOn()
 	{
@@ -57,7 +57,7 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J24_TheToolsTakeTurnsAndTheLastStepEndsTheSurgeryWithSuccess()
+	public void TheToolsTakeTurnsAndTheLastStepEndsTheSurgeryWithSuccess()
 	{
 		Host host = Surgery("SkinSurgery");
 		Assert.Equal("Scalpel", Current());
@@ -78,7 +78,7 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J24_PressingAToolPressesItAndReleasesTheOneBefore()
+	public void PressingAToolPressesItAndReleasesTheOneBefore()
 	{
 		Host host = Surgery("SkinSurgery");
 		Ok(host, "wait 0.5");
@@ -107,7 +107,7 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J25_TheScalpelCutsTheWoundLeftwardThenTheNextStageComes()
+	public void TheScalpelCutsTheWoundLeftwardThenTheNextStageComes()
 	{
 		Host host = Surgery("SkinSurgery");
 		Ok(host, "tap Tools/Scalpel", "wait 0.3");
@@ -141,7 +141,7 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J26_TheLaserFollowsThePointerAndBurnsEachBoilAway()
+	public void TheLaserFollowsThePointerAndBurnsEachBoilAway()
 	{
 		Host host = Surgery("SkinSurgery", Cut);
 		Ok(host, "tap Tools/Laser");
@@ -170,7 +170,7 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J27_TheApplicatorPaintsEachPieceThenTheSameToolCleansTheBlood()
+	public void TheApplicatorPaintsEachPieceThenTheSameToolCleansTheBlood()
 	{
 		Host host = Surgery("SkinSurgery", Cut, Laser);
 		Ok(host, "tap Tools/Applicator");
@@ -205,7 +205,7 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J28_TheNeedleStitchesTheWoundClosedPartByPart()
+	public void TheNeedleStitchesTheWoundClosedPartByPart()
 	{
 		Host host = Surgery("SkinSurgery", Cut, Laser, Applicator, Blood);
 		Ok(host, "tap Tools/Needle", "wait 0.3");
@@ -242,7 +242,7 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J29_TheForcepsMoveTheBonesTheRodAndThePlate()
+	public void TheForcepsMoveTheBonesTheRodAndThePlate()
 	{
 		Host host = Surgery("BoneSurgery", Cut);
 		// Nothing moves before the forceps are pressed.
@@ -283,7 +283,7 @@ public class SurgeryTests
 	}
 
 	[Fact]
-	public void J9_ASurgeryTaskStartedInTheHospitalIsCompleteAfterTheSurgery()
+	public void ASurgeryTaskStartedInTheHospitalIsCompleteAfterTheSurgery()
 	{
 		Host host = Play.Hospital();
 		Ok(host, "click Canvas/StoreIcon", "click Canvas/Store/Cancel", "wait 1820", "click Canvas/TaskIcon");
