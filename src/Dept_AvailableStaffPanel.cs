@@ -60,8 +60,6 @@ public class Dept_AvailableStaffPanel : MonoBehaviour {
 
 				energyText.text = staffScript.Energy.ToString() + "/" + staffScript.TotalEnergy.ToString();
 
-				// If Energy and TotalEnergy are integers, this division rounds down, so the bar is
-				// empty below full energy.
 				energy_bar.fillAmount = staffScript.Energy / staffScript.TotalEnergy;
 
 				break;

@@ -65,8 +65,6 @@ public class Dept_StaffHolder : MonoBehaviour {
 			staffEnergyBar = assignedStaff_GO.transform.GetChild (1).GetComponent<Image> ();
 			//Get the staff health and change the fill amount
 			staffEnergyText.text =  assignedStaff.Energy + "/" + assignedStaff.TotalEnergy;
-			// If Energy and TotalEnergy are integers this division truncates, so the bar reads 0
-			// until full; e.g. 30/100 gives 0, not 0.3.
 			staffEnergyBar.fillAmount = assignedStaff.Energy / assignedStaff.TotalEnergy;
 			if (staffEnergyBar.fillAmount < 0.25f) {
 				// Color takes 0..1 channels, so 200 and 255 are clamped and this shows as full
