@@ -81,7 +81,7 @@ public class DataManager :MonoBehaviour {
 					DateTime currTime = DateTime.Now;
 					DateTime prevTime = DateTime.Parse(node.GetAttribute("value"));
 					// Seconds since the last save, so timers can catch up on time spent offline.
-					TimeController.timeAfterLastRun = (currTime.Subtract(prevTime)).TotalSeconds;
+					TimeController.timeAfterLastRun = currTime.Subtract(prevTime).TotalSeconds;
 				}
 				//Department Element
 				else if (node.Name == "Department") {

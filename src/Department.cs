@@ -304,7 +304,7 @@ public class Department : MonoBehaviour {
 
 					StartTimer = true;	
 
-					timerText.GetComponent<Text>().enabled = true;
+					timerText.enabled = true;
 					isStaffPresent = true;
 
 		 			alertIcon.GetComponent<Image>().enabled = false;
@@ -312,7 +312,7 @@ public class Department : MonoBehaviour {
 
 		 		}
 				else{ 
-					timerText.GetComponent<Text>().enabled = false;
+					timerText.enabled = false;
 					StartTimer = false;
 
 					isStaffPresent = false;
@@ -443,19 +443,19 @@ public class Department : MonoBehaviour {
             {
 			   if (SelectionManager._selectionManager.isAssignStaff)
                 { 
-                    SelectionManager._selectionManager.ZoomOnDepartment(GetComponent<Department>());
+                    SelectionManager._selectionManager.ZoomOnDepartment(this);
                 }
 				else {
 					print("here");
 
 					DisableDeptUI();
-					 SelectionManager._selectionManager.ShowDepartmentGeneralPanel(GetComponent<Department>(), GeneralInformationPanel);
+					 SelectionManager._selectionManager.ShowDepartmentGeneralPanel(this, GeneralInformationPanel);
 				}
                
             } else if (IsConstructing)
             {
                 DisableDeptUI();
-                SelectionManager._selectionManager.ShowDepartmentGeneralPanel(GetComponent<Department>(), GeneralInformationPanel);
+                SelectionManager._selectionManager.ShowDepartmentGeneralPanel(this, GeneralInformationPanel);
             }
         }
     }
@@ -538,7 +538,7 @@ public class Department : MonoBehaviour {
 
 
 
-				timerText.text = Numbers.SecToString((Mathf.FloorToInt(GeneralTime)));
+				timerText.text = Numbers.SecToString(Mathf.FloorToInt(GeneralTime));
 
 			}
 

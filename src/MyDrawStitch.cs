@@ -220,7 +220,7 @@ public class MyDrawStitch : MonoBehaviour
 			Destroy(endCollider);
 			// Closing the last segment ends stitching for good by removing the endpoints and
 			// disabling this component.
-			GetComponent<MyDrawStitch>().enabled = false;
+			enabled = false;
 			_toolsManager.EnableTool();
 		}
 	}

@@ -78,7 +78,7 @@ public class SoundController : MonoBehaviour
 
         // KEY_SOUND is false until SplashManager sets it on first launch, so music stays off if
         // that scene is skipped.
-        if ((MyUtils.GetBool(MyConstants.KEY_SOUND)))
+        if (MyUtils.GetBool(MyConstants.KEY_SOUND))
         {
             _bgMusic.Play();
         }

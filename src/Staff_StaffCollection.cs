@@ -40,7 +40,7 @@ public class Staff_StaffCollection : MonoBehaviour
     {
         SoundController._SC.ButtonTap();
 
-        SelectionManager._selectionManager.BuyStaff(GetComponent<Staff_StaffCollection>());
+        SelectionManager._selectionManager.BuyStaff(this);
     }
 
     public void ClickStaff()
